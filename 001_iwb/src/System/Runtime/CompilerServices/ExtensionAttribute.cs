@@ -1,0 +1,15 @@
+/*
+ * Defines the attribute that the C# compiler puts on extension methods and their classes.
+ */
+using System;
+
+namespace System.Runtime.CompilerServices
+{
+	[AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class | AttributeTargets.Method)]
+	public sealed class ExtensionAttribute : Attribute
+	{
+		public ExtensionAttribute()
+		{
+		}
+	}
+}
