@@ -272,7 +272,7 @@ namespace iwb
                 this.cb_stroke.Show();
                 this.cb_autosize.Hide();
             }
-            else if (iwbBrush.BrushMode == BRUSH_MODE.ERASER)
+            else if (iwbBrush.BrushMode == BRUSH_MODE.ERASE)
             {
                 this.panelShape.Visible = false;
                 this.panelSolid.Visible = false;

@@ -387,8 +387,8 @@ namespace iwb
             ctrlSelectCustomColor += this.SelectCustomColor;
             ucColorDia.customColorSelectorClick = ctrlSelectCustomColor;
 
-            ucColorPickerDia.colorClick = this.SetPenColor;
-            ucColorDia.customColorClick = this.SetPenColor;
+            ucColorPickerDia.colorClick = new selColor(this.SetPenColor);
+            ucColorDia.customColorClick = new selColor(this.SetPenColor);
             ctrlSetHandWritingStyle += this.SetHandWritingStyle;
             ucColorDia.cb_stroke_Click = ctrlSetHandWritingStyle;
 
@@ -526,6 +526,7 @@ namespace iwb
             //ucSelectScreen
             ucSelectScreen = new UCSelectScreen();
             ucSelectScreen.Name = "ucSelectScreen";
+            ucSelectScreen.dlgateMouseDown = ctrlChildMouseDown;
             ucSelectScreen.BackColor = formSelectMask.TransparencyKey;
             formSelectMask.Controls.Add(ucSelectScreen);
             ucSelectScreen.SizeChanged += new EventHandler(ucSelectScreen_SizeChanged);
@@ -2323,7 +2324,7 @@ namespace iwb
             }
 
 
-            if (copyItem == CopyItem.WB)
+            if (copyItem == CopyItem.WhiteBoard)
             {
                 this.ucPasteTemp.SetImgProperty(curBitmap);
                 this.SaveBitmap2Thumbnail();
@@ -3269,7 +3270,7 @@ namespace iwb
 
                     tmp_draw.FillPath(shape.DrawingBrush, shape.DrawingPath);
                 }
-                else if (shape.PaintMode == PAINT_MODE.STROKE)
+                else if (shape.PaintMode == PAINT_MODE.LINE)
                 {
                     tmp_draw.DrawPath(shape.DrawingPen, shape.DrawingPath);
                 }
@@ -3912,7 +3913,9 @@ namespace iwb
                 page.Width = new XUnit(tmpWidth, XGraphicsUnit.Point);
                 double tmpHeight = images[i].Height * 72 / 96;
                 page.Height = new XUnit(tmpHeight, XGraphicsUnit.Point);
-                XImage img = XImage.FromGdiPlusImage(images[i]);
+                MemoryStream pngStream = new MemoryStream();
+                images[i].Save(pngStream, System.Drawing.Imaging.ImageFormat.Png);
+                XImage img = XImage.FromStream(pngStream);
                 XGraphics xgraphic = XGraphics.FromPdfPage(page);
 
                 xgraphic.DrawImage(img, 0, 0, page.Width.Value, page.Height.Value);

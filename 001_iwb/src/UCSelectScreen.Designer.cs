@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace iwb
 {
-	partial class UCSelectingFrame
+	partial class UCSelectScreen
 	{
 		private IContainer components = null;
 		private System.Windows.Forms.Label labelRight;
@@ -16,6 +16,7 @@ namespace iwb
 		private System.Windows.Forms.Label labelBottomLeft;
 		private System.Windows.Forms.Label labelTopRight;
 		private System.Windows.Forms.Label labelTopLeft;
+		public System.Windows.Forms.PictureBox pb_image;
 
 		protected override void Dispose(bool disposing)
 		{
@@ -36,7 +37,9 @@ namespace iwb
 			this.labelBottomLeft = new System.Windows.Forms.Label();
 			this.labelTopRight = new System.Windows.Forms.Label();
 			this.labelTopLeft = new System.Windows.Forms.Label();
+			this.pb_image = new System.Windows.Forms.PictureBox();
 			 
+			((System.ComponentModel.ISupportInitialize)(this.pb_image)).BeginInit();
 			this.SuspendLayout();
 			// 
 			// labelRight
@@ -147,6 +150,20 @@ namespace iwb
 			this.labelTopLeft.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ctrl_MouseDown);
 			this.labelTopLeft.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ctrl_MouseUp);
 			// 
+			// pb_image
+			// 
+			// Holds the selected drawing while it is moved; the owner paints it itself and keeps
+			// this box hidden. It sits at (0, 0) so its mouse points plus the frame's Location are
+			// in the parent's coordinates.
+			this.pb_image.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.pb_image.Location = new System.Drawing.Point(0, 0);
+			this.pb_image.Margin = new System.Windows.Forms.Padding(0);
+			this.pb_image.Name = "pb_image";
+			this.pb_image.Size = new System.Drawing.Size(551, 288);
+			this.pb_image.TabIndex = 8;
+			this.pb_image.TabStop = false;
+			this.pb_image.Visible = false;
+			// 
 			// UCSelectingFrame
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -160,6 +177,7 @@ namespace iwb
 			this.Controls.Add(this.labelTopRight);
 			this.Controls.Add(this.labelTopLeft);
 			this.Controls.Add(this.labelTop);
+			this.Controls.Add(this.pb_image);
 			this.Cursor = Cursors.SizeAll;
 			this.Name = "UCSelectingFrame";
 			this.Size = new System.Drawing.Size(551, 288);
@@ -169,6 +187,7 @@ namespace iwb
 			this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ctrl_MouseDown);
 			this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ctrl_MouseUp);
 			this.SizeChanged+=new System.EventHandler(this.UCSelectingFrame_SizeChanged);
+			((System.ComponentModel.ISupportInitialize)(this.pb_image)).EndInit();
 			this.ResumeLayout(false);
 
 		}

@@ -5,14 +5,19 @@
  * corner may travel. Each later move resizes and repositions the frame from the offset to that
  * point, and release shows the handles again and reports UP. Moving the whole frame runs instead
  * through SetPrePoint, StartMoving and EndMoving, which share the same press-point field.
+ * The lasso runs through SetLassoSizeStartPoint, SetLassoSize and SetLassoSizeEnd: the frame
+ * keeps the free-hand points, stays sized to their bounds and draws the outline through them;
+ * at the end it drops the outline and keeps those bounds, which the owner then copies into
+ * pb_image and moves.
  */
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace iwb
 {
-	public partial class UCSelectingFrame : UserControl
+	public partial class UCSelectScreen : UserControl
 	{
 		/// <summary>
 		/// Called with (sender, MouseEventArgs, MouseAction) on every press and release of the
@@ -32,8 +37,32 @@ namespace iwb
 		/// which then never change Location.
 		/// </summary>
 		private Point? pointMinLocation = null;
+		/// <summary>
+		/// True while the owner's copy dialog belongs to this frame and must follow its moves and
+		/// resizes. The lasso end sets it; the owner clears it before it empties the frame.
+		/// </summary>
+		public bool is_drawing_dialog = false;
+		/// <summary>
+		/// Set by the owner once pb_image holds a copy of the selection, so that a move does not
+		/// cut the area out again and a cancel does not undo a cut that never happened.
+		/// </summary>
+		public bool have_duplicate_img = false;
+		/// <summary>
+		/// Set by the owner when cancelling must undo its cut of the selection; it is only ever
+		/// cleared so far.
+		/// </summary>
+		public bool need_call_undo = false;
+		/// <summary>
+		/// The lasso's points in the parent's coordinates, from the press on; empty when no lasso
+		/// is being drawn.
+		/// </summary>
+		private List<Point> listLassoPoint = new List<Point> ();
+		/// <summary>
+		/// The smallest rectangle in the parent's coordinates that holds every lasso point.
+		/// </summary>
+		private Rectangle rectLasso;
 
-		public UCSelectingFrame()
+		public UCSelectScreen()
 		{
 			InitializeComponent ();
 			//绘制处理
@@ -43,7 +72,8 @@ namespace iwb
 			// The frame starts hidden and is shown by its owner.
 			Hide ();
 			//控件大小
-			MinimumSize = new Size (150, 150);
+			// No MinimumSize: the owner empties the frame with Size (0, 0) and a lasso can be
+			// smaller than any fixed minimum.
 			//控件坐标
 			int intX, intY;
 
@@ -291,6 +321,56 @@ namespace iwb
 			Cursor = Cursors.Default;
 			//控件显示
 			ControlsVisible(true);
+		}
+		/// <summary>
+		/// Starts a lasso at a point in the parent's coordinates: the frame shrinks to that point
+		/// and hides its handles until the lasso ends.
+		/// </summary>
+		public void SetLassoSizeStartPoint(Point point)
+		{
+			listLassoPoint.Clear ();
+			listLassoPoint.Add (point);
+			rectLasso = new Rectangle (point, new Size (1, 1));
+			Bounds = rectLasso;
+			//控件隐藏
+			ControlsVisible (false);
+			Invalidate ();
+		}
+		/// <summary>
+		/// Adds a point to the lasso and grows the frame to the bounds of all its points.
+		/// </summary>
+		public void SetLassoSize(Point point)
+		{
+			listLassoPoint.Add (point);
+			rectLasso = Rectangle.Union (rectLasso, new Rectangle (point, new Size (1, 1)));
+			Bounds = rectLasso;
+			Invalidate ();
+		}
+		/// <summary>
+		/// Ends the lasso: the frame keeps the outline's bounds, drops the outline, shows its
+		/// handles again and takes the owner's copy dialog along from now on.
+		/// </summary>
+		public void SetLassoSizeEnd()
+		{
+			Bounds = rectLasso;
+			listLassoPoint.Clear ();
+			//控件显示
+			ControlsVisible (true);
+			Invalidate ();
+			is_drawing_dialog = true;
+		}
+		/// <summary>
+		/// Draws the lasso outline, in the colour of the edge handles, while one is drawn.
+		/// </summary>
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint (e);
+			if (listLassoPoint.Count > 1) {
+				using (Pen pen = new Pen (labelTop.BackColor, 2)) {
+					e.Graphics.TranslateTransform (-Location.X, -Location.Y);
+					e.Graphics.DrawLines (pen, listLassoPoint.ToArray ());
+				}
+			}
 		}
 		//控件显示
 		private void ControlsVisible(bool isVisible)
