@@ -3,6 +3,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("desktop")]
     public class BackgroundListTests
     {
         [Fact]
