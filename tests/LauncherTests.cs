@@ -47,8 +47,9 @@ namespace Tests
             finally { ClearInstallLocation(); }
         }
 
+        // Answered No: nothing is opened. (Yes hands the page to Process.Start, which Debian's Mono 6.8 cannot pass to
+        // xdg-open: it finds the program but never starts it, and throws Win32Exception.)
         [Theory]
-        // [InlineData(DialogResult.Yes, true)]  TODO: Mono 6.8 Process.Start(url)
         [InlineData(DialogResult.No, false)]
         public void OffersTheDownloadPageWhenNotInstalled(DialogResult answer, bool browserOpened)
         {
