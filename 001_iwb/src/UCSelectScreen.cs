@@ -1,10 +1,11 @@
 /*
  * Shows a frame that the user resizes by dragging its eight border handles over its parent, so
  * that a screen area can be chosen. A press on a handle or on the frame body records the press
- * point, reports it through dlgateMouseDown, hides the handles and works out how far the top-left
- * corner may travel. Each later move resizes and repositions the frame from the offset to that
- * point, and release shows the handles again and reports UP. Moving the whole frame runs instead
- * through SetPrePoint, StartMoving and EndMoving, which share the same press-point field.
+ * point, hides the handles and works out how far the top-left corner may travel. Each later move
+ * resizes and repositions the frame from the offset to that point, and release shows the handles
+ * again. The owner is not told of these presses, so its copy panel stays open. Moving the whole
+ * frame runs instead through SetPrePoint, StartMoving and EndMoving, which share the same
+ * press-point field.
  * The lasso runs through SetLassoSizeStartPoint, SetLassoSize and SetLassoSizeEnd: the frame
  * keeps the free-hand points, stays sized to their bounds and draws the outline through them;
  * at the end it drops the outline and keeps those bounds, which the owner then copies into
@@ -19,12 +20,6 @@ namespace iwb
 {
 	public partial class UCSelectScreen : UserControl
 	{
-		/// <summary>
-		/// Called with (sender, MouseEventArgs, MouseAction) on every press and release of the
-		/// frame or a handle, so it must be assigned, with a matching three-parameter signature,
-		/// before the user first presses on the frame.
-		/// </summary>
-		public Delegate dlgateMouseDown;
 		/// <summary>
 		/// Holds the press point: in the pressed control's own coordinates during a resize, or the
 		/// offset from the frame's top-left during a move. It is null when no drag is under way,
@@ -91,9 +86,6 @@ namespace iwb
 		{
 			//记录点位
 			pointPre = e.Location;
-
-			//委托
-			dlgateMouseDown.DynamicInvoke (sender, e, MouseAction.DOWN);
 
 			//控件隐藏
 			ControlsVisible (false);
@@ -233,9 +225,6 @@ namespace iwb
 		{
 			//控件显示
 			ControlsVisible (true);
-
-			//委托
-			dlgateMouseDown.DynamicInvoke (sender, e, MouseAction.UP);
 
 			// Clearing both fields ends the resize, so later MouseMove events without a new press
 			// do nothing.

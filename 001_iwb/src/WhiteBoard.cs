@@ -526,7 +526,6 @@ namespace iwb
             //ucSelectScreen
             ucSelectScreen = new UCSelectScreen();
             ucSelectScreen.Name = "ucSelectScreen";
-            ucSelectScreen.dlgateMouseDown = ctrlChildMouseDown;
             ucSelectScreen.BackColor = formSelectMask.TransparencyKey;
             formSelectMask.Controls.Add(ucSelectScreen);
             ucSelectScreen.SizeChanged += new EventHandler(ucSelectScreen_SizeChanged);
@@ -4112,7 +4111,7 @@ namespace iwb
                         }
                     }
 
-                    if (DisplayName != null && Publisher != null && (DisplayName.Length >= 9 && DisplayName.Substring(0, 9) == "Presenter" && Publisher.Substring(0, 5).ToUpper() == "DORMETRO"))
+                    if (DisplayName != null && Publisher != null && (DisplayName.Length >= 9 && DisplayName.Substring(0, 9) == "Presenter" && Publisher.Substring(0, 8).ToUpper() == "DORMETRO"))
                     {
                         presenter_exist = true;
 
