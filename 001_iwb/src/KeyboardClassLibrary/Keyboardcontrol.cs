@@ -14,8 +14,10 @@ namespace KeyboardClassLibrary
 {
     public class Keyboardcontrol : UserControl
     {
-        // Characters SendKeys treats as special; they are sent wrapped in braces. Square brackets
-        // have no meaning to SendKeys and go through as they are.
+        // Characters SendKeys treats as special. All are shifted characters of this layout, so they
+        // are sent as Shift plus the key's own character: Mono's SendKeys rejects "{(}", "{)}",
+        // "{{}" and "{}}" and can crash on "{%}". Square brackets have no meaning to SendKeys and
+        // go through as they are.
         private const string SpecialChars = "+^%~(){}";
 
         private class Key
@@ -180,7 +182,7 @@ namespace KeyboardClassLibrary
                 send = GetKeyText(key);
                 if (SpecialChars.IndexOf(send[0]) >= 0)
                 {
-                    send = "{" + send + "}";
+                    send = "+" + key.Normal;
                 }
             }
             shiftDown = false;
