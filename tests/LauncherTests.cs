@@ -37,7 +37,7 @@ namespace Tests
             string source = "class P { static void Main() { System.IO.File.WriteAllText(@\"" + marker + "\", \"run\"); } }";
             CompilerResults built = CodeDomProvider.CreateProvider("CSharp").CompileAssemblyFromSource(options, source);
             Assert.Empty(built.Errors);
-            Registry.SetValue(Key, "InstallLocation", dir);
+            Registry.SetValue(Key, "InstallLocation", dir + "/");
             try
             {
                 RunLauncher();
