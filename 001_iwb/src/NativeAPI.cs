@@ -1,8 +1,10 @@
 /*
  * Shows a drawing on a form's own surface. WhiteBoard calls it with the whole drawing each time it
- * changes; the form keeps a copy as its background, so it is painted again whenever the window is.
+ * changes, on every mouse move while drawing; the form keeps one bitmap of its own as its background,
+ * the drawing is copied into it, so it is painted again whenever the window is.
  */
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 namespace iwb
@@ -11,13 +13,24 @@ namespace iwb
     {
         public static void UpdateFormDisplay(Form form, Bitmap bmp)
         {
-            Image old = form.BackgroundImage;
-            form.BackgroundImageLayout = ImageLayout.None;
-            form.BackgroundImage = new Bitmap(bmp);
-            if (old != null)
+            Bitmap shown = form.BackgroundImage as Bitmap;
+            if (shown == null || shown.Size != bmp.Size)
             {
-                old.Dispose();
+                Image old = form.BackgroundImage;
+                shown = new Bitmap(bmp.Width, bmp.Height);
+                form.BackgroundImageLayout = ImageLayout.None;
+                form.BackgroundImage = shown;
+                if (old != null)
+                {
+                    old.Dispose();
+                }
             }
+            using (Graphics g = Graphics.FromImage(shown))
+            {
+                g.CompositingMode = CompositingMode.SourceCopy;
+                g.DrawImage(bmp, 0, 0, bmp.Width, bmp.Height);
+            }
+            form.Invalidate();
         }
     }
 }
