@@ -117,7 +117,7 @@ namespace Tests
                     App.Click(Find(settings, "btnComfirm"));
                 });
                 App.Click(Find(app.Field<IWBMainMenu>("iwbMenu"), "btnSetting"));
-                Assert.Equal(program.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion, about[0]);
+                Assert.Equal(program.GetName().Version.ToString(3), about[0]);
                 Assert.Equal(program.GetCustomAttribute<AssemblyCopyrightAttribute>().Copyright, about[1]);
                 Assert.Equal("Einstellungen", app.Field<ContextMenu>("notifyIconContextMenu").MenuItems[0].Text);
                 Assert.Equal("Einstellungen", Find(app.Field<IWBMainMenu>("iwbMenu"), "btnSetting").Text);
