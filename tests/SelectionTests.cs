@@ -189,9 +189,6 @@ namespace Tests
         static App Drawn(Point from, Point to)
         {
             var app = new App();
-            // Under Xvfb the layers are cascaded (a host limit); on the user's desktop the board fills
-            // the screen from (0, 0), which the screen copies of a selection count on.
-            app.Board.Location = Point.Empty;
             var menu = app.Field<IWBMainMenu>("iwbMenu");
             App.Click(Control(menu, "rbDraw"));
             App.Click(Control(menu, "rbColor1"));

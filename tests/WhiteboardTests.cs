@@ -127,10 +127,11 @@ namespace Tests
                 string[] message = Export(app, "btnExportCurrent", Path.Combine(folder, "page.png"), 1);
                 Assert.Equal(done, message[0]);
                 Assert.False(app.Field<UCWBModeExportDialog>("ucWBExport").Visible, "export panel closed");
-                // The page is taken where the board is on the screen: at (0, 0) on Windows, cascaded by Mono here.
-                Point board = app.Board.Location;
                 using (var page = new Bitmap(Path.Combine(folder, "page.png")))
-                    Assert.True(Inked(page, 400 - board.X, 400 - board.Y) && !Inked(page, 400 - board.X, 300 - board.Y), "current page");
+                {
+                    Assert.True(Inked(page, 400, 400) && !Inked(page, 400, 300), "current page");
+                    Assert.Equal(Color.White.ToArgb(), page.GetPixel(page.Width - 5, page.Height - 5).ToArgb());
+                }
 
                 message = Export(app, "btnExportCurrent", Path.Combine(folder, "page.pdf"), 3);
                 Until(() => message[0] != null);

@@ -209,6 +209,7 @@ namespace iwb
 
             Color transparentColor = iwbSetting.eraser.Color; ;
             FormBorderStyle = FormBorderStyle.None;
+            StartPosition = FormStartPosition.Manual;
             ClientSize = Screen.PrimaryScreen.Bounds.Size;
             Text = iwb.Properties.Resources.str_title;
             TopMost = true;
@@ -221,6 +222,7 @@ namespace iwb
             receive_event_form.Location = this.Location;
             receive_event_form.Opacity = 0.01;
             receive_event_form.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            receive_event_form.StartPosition = FormStartPosition.Manual;
             receive_event_form.MouseDown += new MouseEventHandler(WhiteBoard_MouseDown);
             receive_event_form.MouseMove += new System.Windows.Forms.MouseEventHandler(this.WhiteBoard_MouseMove);
             receive_event_form.MouseUp += new System.Windows.Forms.MouseEventHandler(this.WhiteBoard_MouseUp);
@@ -236,6 +238,7 @@ namespace iwb
             formTransparent.BackColor = transparentColor;
             formTransparent.TransparencyKey = transparentColor;
             formTransparent.FormBorderStyle = FormBorderStyle.None;
+            formTransparent.StartPosition = FormStartPosition.Manual;
             formTransparent.ClientSize = Size;
             formTransparent.TopMost = true;
             formTransparent.ShowInTaskbar = false;
@@ -260,6 +263,7 @@ namespace iwb
             formPath.BackColor = transparentColor;
             formPath.TransparencyKey = transparentColor;
             formPath.FormBorderStyle = FormBorderStyle.None;
+            formPath.StartPosition = FormStartPosition.Manual;
             formPath.ClientSize = Size;
             formPath.TopMost = true;
             formPath.ShowInTaskbar = false;
@@ -272,6 +276,7 @@ namespace iwb
             formTools.BackColor = transparentColor;
             formTools.TransparencyKey = transparentColor;
             formTools.FormBorderStyle = FormBorderStyle.None;
+            formTools.StartPosition = FormStartPosition.Manual;
             formTools.ClientSize = Size;
             formTools.TopMost = true; formTools.ShowInTaskbar = false;
             formTools.Owner = this;
@@ -283,6 +288,7 @@ namespace iwb
             formPictures.BackColor = transparentColor;
             formPictures.TransparencyKey = transparentColor;
             formPictures.FormBorderStyle = FormBorderStyle.None;
+            formPictures.StartPosition = FormStartPosition.Manual;
             formPictures.ClientSize = Size;
             formPictures.ShowInTaskbar = false;
             formPictures.Name = "formPictures";
@@ -294,6 +300,7 @@ namespace iwb
             formSelectMask.BackColor = Color.Black;
             formSelectMask.Opacity = 0.8;
             formSelectMask.FormBorderStyle = FormBorderStyle.None;
+            formSelectMask.StartPosition = FormStartPosition.Manual;
             formSelectMask.ClientSize = Size;
             formSelectMask.ShowInTaskbar = false;
             formSelectMask.Owner = this;
@@ -307,6 +314,7 @@ namespace iwb
             formSpotlightMask.TransparencyKey = transparentColor;
             formSpotlightMask.BackColor = Color.FromArgb(2, 2, 2);
             formSpotlightMask.FormBorderStyle = FormBorderStyle.None;
+            formSpotlightMask.StartPosition = FormStartPosition.Manual;
             formSpotlightMask.ClientSize = Size;
             formSpotlightMask.ShowInTaskbar = false;
             formSpotlightMask.Owner = this;
