@@ -87,12 +87,18 @@ namespace iwb.IWBComponent
             {
                 backColor = _selectedColor;
             }
-            e.Graphics.FillRectangle(new SolidBrush(backColor), e.Bounds);
+            using (SolidBrush backBrush = new SolidBrush(backColor))
+            {
+                e.Graphics.FillRectangle(backBrush, e.Bounds);
+            }
 
             // Index is -1 for the edit area of an empty selection; only the background is drawn.
             if (e.Index >= 0)
             {
-                e.Graphics.DrawString(this.GetItemText(this.Items[e.Index]), this.Font, new SolidBrush(this.ForeColor), e.Bounds);
+                using (SolidBrush textBrush = new SolidBrush(this.ForeColor))
+                {
+                    e.Graphics.DrawString(this.GetItemText(this.Items[e.Index]), this.Font, textBrush, e.Bounds);
+                }
             }
 
             base.OnDrawItem(e);
