@@ -14,6 +14,13 @@ namespace Tests
     {
         public readonly WhiteBoard Board;
 
+        static App()
+        {
+            // An exception in a handler or a test's timer would open Mono's exception dialog, which no one answers:
+            // it goes on to the test instead.
+            Application.ThreadException += (s, e) => { throw new TargetInvocationException(e.Exception); };
+        }
+
         public App()
         {
             Board = new WhiteBoard();
