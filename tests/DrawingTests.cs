@@ -27,6 +27,7 @@ namespace Tests
         {
             using (var app = new App())
             {
+                app.Call("WhiteBoard_MouseUp", app.Board, new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0)); // before any pen
                 UCColor panel = StartDrawing(app, "rbColor1", "btnSBlue", 9);
                 Assert.True(panel.Visible);
                 app.Drag(Line(100, 3));

@@ -51,6 +51,11 @@ namespace Tests
                 Control picture = Assert.IsType<FormPicturesChild>(app.Field<Form>("formPictures").Controls[0]);
                 Assert.True(picture.Visible);
                 Assert.Equal(ink, ((Bitmap)((PictureBox)App.Get(picture, "usPasteTemp_pictureBox1")).Image).GetPixel(onPage.X, onPage.Y));
+                Control close = Control(picture, "btnClose");
+                Assert.Same(picture, close.Parent);
+                Assert.True(close.Visible);
+                App.Click(close);
+                Assert.True(((UCPasteTemp)picture).IsDelete && !picture.Visible);
             }
         }
 

@@ -89,6 +89,24 @@ namespace Tests
         }
 
         [Fact]
+        public void PhotoViewerListsEachPictureOnceWhenItsLoadStartsAgainAndKeepsADamagedOneInStep()
+        {
+            string folder = PictureFolder(Color.Red, Color.Blue, Color.Green);
+            File.WriteAllText(Path.Combine(folder, "Damaged.png"), "not a picture");
+            using (var app = new App())
+            {
+                UCPhotoViewer viewer = OpenViewer(app, folder);
+                App.Call(viewer, "LoadImages", folder);
+                System.Threading.Thread.Sleep(300); // its lister posts every picture
+                App.Call(viewer, "LoadImages", folder);
+                App.Pump(500);
+                var list = Get<ListView>(viewer, "listviewPhoto");
+                Assert.Equal(new[] { 0, 1, 2, 3 }, list.Items.Cast<ListViewItem>().Select(item => item.ImageIndex));
+                Assert.Equal(4, Get<ImageList>(viewer, "imageListSelected").Images.Count);
+            }
+        }
+
+        [Fact]
         public void PhotoViewerListsTheSaveFoldersSubfoldersAndSaysWhenOneIsEmpty()
         {
             string empty = Path.Combine(SaveFolder, "ToolsTests empty");

@@ -70,6 +70,7 @@ namespace Tests
                 var thumbnails = (ListView)Part(selector, "iwbListView");
                 Assert.True(selector.Visible, "selector shown");
                 Assert.Equal(2, thumbnails.Items.Count);
+                Assert.Equal(2, ((ImageList)App.Get(selector, "imageListSelected")).Images.Count);
                 thumbnails.Items[0].Selected = true;
                 Assert.False(selector.Visible, "selector closed");
                 Assert.Equal("1 / 2", Page(app));

@@ -364,9 +364,10 @@ namespace iwb
             }
             catch
             {				
-                // On a timeout or a failed trigger, the buffer is freed and the field zeroed
-                // before the exception is rethrown. The caller therefore never receives a pointer
-                // on failure.
+                // On a timeout or a failed trigger, BufferCB is disarmed, the buffer is freed and
+                // the field zeroed before the exception is rethrown. The caller therefore never
+                // receives a pointer on failure, and a late frame is not copied to it.
+                m_WantOne = false;
                 Marshal.FreeCoTaskMem(m_ipBuffer);
                 m_ipBuffer = IntPtr.Zero;
                 throw;
@@ -443,7 +444,7 @@ namespace iwb
 			// Builds capture filter → Smart Tee → flip DMO → sample grabber → video renderer,
 			// applies the requested format to the capture pin, records the negotiated frame size
 			// and attaches the video window. Each failing HRESULT throws, and the finally block
-			// releases the grabber and pins held by this method.
+			// releases the grabber, pins and renderer held by this method.
 			int hr;
 
 			// Get the ISampleGrabber interface
@@ -667,6 +668,14 @@ namespace iwb
                     Marshal.ReleaseComObject(pSampleGrabberInput); 
                     pSampleGrabberInput = null;
                 }
+                // The wrapper's pins and the renderer are held by the graph too; the wrapper
+                // itself stays, as m_param uses it.
+                if (pWrapperInput != null)
+                    Marshal.ReleaseComObject(pWrapperInput);
+                if (pWrapperOutput != null)
+                    Marshal.ReleaseComObject(pWrapperOutput);
+                if (videoRenderer != null)
+                    Marshal.ReleaseComObject(videoRenderer);
 			}
 		}
 
@@ -794,8 +803,12 @@ namespace iwb
 				}
 				if (iBPP > 0)
 				{
-					v.BmiHeader.BitCount = iBPP;
+					// YUY2 carries 16 bits per pixel, whatever count was asked for.
+					v.BmiHeader.BitCount = media.subType == MediaSubType.YUY2 ? (short)16 : iBPP;
 				}
+				// Compression and image size follow the subtype chosen above.
+				v.BmiHeader.Compression = BitConverter.ToInt32(media.subType.ToByteArray(), 0);
+				v.BmiHeader.ImageSize = v.BmiHeader.Width * Math.Abs(v.BmiHeader.Height) * v.BmiHeader.BitCount / 8;
 				Marshal.StructureToPtr(v, media.formatPtr, false);
 
 				// SetFormat throws if the device does not accept the combination of subtype and
@@ -910,6 +923,8 @@ namespace iwb
                         }                   
                     }
                 }
+                // Each GetStreamCaps call returns a new media type, freed before the next one.
+                DsUtils.FreeAMMediaType(videoCap);
             }
 
             // Sorted largest first by width, then by height. For example, 640×360, 1280×720,
@@ -928,10 +943,8 @@ namespace iwb
                 }
             });
             
-            // Frees the capability buffer and the media type returned by the last GetStreamCaps
-            // call.
+            // Frees the capability buffer.
             Marshal.FreeCoTaskMem(ptrVideoCap);
-            DsUtils.FreeAMMediaType(videoCap);
             return lSize.ToArray(); 
         }
 
@@ -957,8 +970,8 @@ namespace iwb
             if (m_FilterGraph != null)
             {
                 // Each reference is released and its field set to null, so a later Dispose or
-                // ChangeResolution skips it.
-                Marshal.ReleaseComObject(m_FilterGraph); m_FilterGraph = null;
+                // ChangeResolution skips it. m_mediaCtrl is the same graph object.
+                Marshal.ReleaseComObject(m_FilterGraph); m_FilterGraph = null; m_mediaCtrl = null;
             }
             if (m_VidControl != null)
             {
@@ -1108,11 +1121,9 @@ namespace iwb
             hr = Camera.OleCreatePropertyFrame(Handle, 0, 0, filterInfo.achName, 1, ref oDevice, caGUID.cElems, caGUID.pElems, 0, 0, IntPtr.Zero);
             DsError.ThrowExceptionForHR(hr);
 
-            // Release memory
+            // Release memory. pProp is the same object as the capture filter, so it is not
+            // released here.
             Marshal.FreeCoTaskMem(caGUID.pElems);
-
-            // Release the filter
-            Marshal.ReleaseComObject(pProp);
 
             // Release FilterGraph if used
             if (filterInfo.pGraph != null)
@@ -1160,10 +1171,9 @@ namespace iwb
             hr = OleCreatePropertyFrame(Handle, 0, 0, null, 1, ref oStream, caGUID.cElems, caGUID.pElems, 0, 0, IntPtr.Zero);
             DsError.ThrowExceptionForHR(hr);
 
-            // Release memory
+            // Release memory. pProp is the same object as the shared pin, so it is not released
+            // here.
             Marshal.FreeCoTaskMem(caGUID.pElems);
-            // Release the filter
-            Marshal.ReleaseComObject(pProp);
         }
 
         #endregion
@@ -1235,7 +1245,7 @@ namespace iwb
                 DMOError.ThrowExceptionForHR(hr);
 
                 IntPtr tmp;
-                hr = MediaParamInfo.GetParamText(0, out tmp);
+                hr = MediaParamInfo.GetParamText(i, out tmp);
                 DMOError.ThrowExceptionForHR(hr);
 
                 try
@@ -1290,10 +1300,10 @@ namespace iwb
             ParamName = Marshal.PtrToStringUni(ip);
             // Each step skips the characters plus the terminator at two bytes each. A 4-character
             // name moves the pointer 10 bytes.
-            ip = (IntPtr)(ip.ToInt32() + (ParamName.Length + 1) * 2);
+            ip = (IntPtr)(ip.ToInt64() + (ParamName.Length + 1) * 2);
 
             ParamUnits = Marshal.PtrToStringUni(ip);
-            ip = (IntPtr)(ip.ToInt32() + (ParamUnits.Length + 1) * 2);
+            ip = (IntPtr)(ip.ToInt64() + (ParamUnits.Length + 1) * 2);
 
             string tmp;
             IntPtr ip2 = ip;
@@ -1302,7 +1312,7 @@ namespace iwb
             while (Marshal.ReadInt16(ip2) != 0)
             {
                 tmp = Marshal.PtrToStringUni(ip2);
-                ip2 = (IntPtr)(ip2.ToInt32() + (tmp.Length + 1) * 2);
+                ip2 = (IntPtr)(ip2.ToInt64() + (tmp.Length + 1) * 2);
                 i++;
             }
             ParamEnum = new string[i];
@@ -1312,7 +1322,7 @@ namespace iwb
             for (int j = 0; j < i; j++)
             {
                 ParamEnum[j] = Marshal.PtrToStringUni(ip);
-                ip = (IntPtr)(ip.ToInt32() + (ParamEnum[j].Length + 1) * 2);
+                ip = (IntPtr)(ip.ToInt64() + (ParamEnum[j].Length + 1) * 2);
             }
         }
 

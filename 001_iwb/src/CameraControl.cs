@@ -160,6 +160,7 @@ namespace iwb
                     {
                         camera.Dispose();
                     }
+                    cameraForm.Dispose();
 
                     if (usb != null)
                         usb.Dispose();
@@ -170,6 +171,8 @@ namespace iwb
 
         private void InitCamera(int deviceNum)
         {
+            // Kept, so a rescan after a USB change reselects the camera in use.
+            this.deviceNum = deviceNum;
             if (camera != null)
             {
                 camera.stopGraph();
@@ -237,8 +240,8 @@ namespace iwb
             trackBarBrightness.Enabled = false;
             textBoxBrightness.Text = "0";
             textBoxBrightness.Enabled = false;
-            checkBoxBrightness.Checked = false;
             checkBoxBrightness.Enabled = false;
+            checkBoxBrightness.Checked = false;
 
             label2.Enabled = false;
             trackBarContrast.Minimum = 0;
@@ -247,8 +250,8 @@ namespace iwb
             trackBarContrast.Enabled = false;
             textBoxContrast.Text = "0";
             textBoxContrast.Enabled = false;
-            checkBoxContrast.Checked = false;
             checkBoxContrast.Enabled = false;
+            checkBoxContrast.Checked = false;
 
             label3.Enabled = false;
             trackBarGamma.Minimum = 0;
@@ -257,8 +260,8 @@ namespace iwb
             trackBarGamma.Enabled = false;
             textBoxGamma.Text = "0";
             textBoxGamma.Enabled = false;
-            checkBoxGamma.Checked = false;
             checkBoxGamma.Enabled = false;
+            checkBoxGamma.Checked = false;
 
             label4.Enabled = false;
             trackBarSaturation.Minimum = 0;
@@ -267,8 +270,8 @@ namespace iwb
             trackBarSaturation.Enabled = false;
             textBoxSaturation.Text = "0";
             textBoxSaturation.Enabled = false;
-            checkBoxSaturation.Checked = false;
             checkBoxSaturation.Enabled = false;
+            checkBoxSaturation.Checked = false;
 
             label5.Enabled = false;
             trackBarHue.Minimum = 0;
@@ -277,8 +280,8 @@ namespace iwb
             trackBarHue.Enabled = false;
             textBoxHue.Text = "0";
             textBoxHue.Enabled = false;
-            checkBoxHue.Checked = false;
             checkBoxHue.Enabled = false;
+            checkBoxHue.Checked = false;
 
             label6.Enabled = false;
             trackBarSharpness.Minimum = 0;
@@ -287,8 +290,8 @@ namespace iwb
             trackBarSharpness.Enabled = false;
             textBoxSharpness.Text = "0";
             textBoxSharpness.Enabled = false;
-            checkBoxSharpness.Checked = false;
             checkBoxSharpness.Enabled = false;
+            checkBoxSharpness.Checked = false;
 
             label7.Enabled = false;
             trackBarWhitebalance.Minimum = 0;
@@ -297,8 +300,8 @@ namespace iwb
             trackBarWhitebalance.Enabled = false;
             textBoxWhitebalance.Text = "0";
             textBoxWhitebalance.Enabled = false;
-            checkBoxWhitebalance.Checked = false;
             checkBoxWhitebalance.Enabled = false;
+            checkBoxWhitebalance.Checked = false;
 
             label8.Enabled = false;
             trackBarBacklight.Minimum = 0;
@@ -307,8 +310,8 @@ namespace iwb
             trackBarBacklight.Enabled = false;
             textBoxBacklight.Text = "0";
             textBoxBacklight.Enabled = false;
-            checkBoxBacklight.Checked = false;
             checkBoxBacklight.Enabled = false;
+            checkBoxBacklight.Checked = false;
 
             label9.Enabled = false;
             trackBarGain.Minimum = 0;
@@ -317,8 +320,8 @@ namespace iwb
             trackBarGain.Enabled = false;
             textBoxGain.Text = "0";
             textBoxGain.Enabled = false;
-            checkBoxGain.Checked = false;
             checkBoxGain.Enabled = false;
+            checkBoxGain.Checked = false;
 
             label11.Enabled = false;
             trackBarRoll.Minimum = 0;
@@ -327,8 +330,8 @@ namespace iwb
             trackBarRoll.Enabled = false;
             textBoxRoll.Text = "0";
             textBoxRoll.Enabled = false;
-            checkBoxRoll.Checked = false;
             checkBoxRoll.Enabled = false;
+            checkBoxRoll.Checked = false;
 
             label12.Enabled = false;
             trackBarTilt.Minimum = 0;
@@ -337,8 +340,8 @@ namespace iwb
             trackBarTilt.Enabled = false;
             textBoxTilt.Text = "0";
             textBoxTilt.Enabled = false;
-            checkBoxTilt.Checked = false;
             checkBoxTilt.Enabled = false;
+            checkBoxTilt.Checked = false;
 
             label13.Enabled = false;
             trackBarPan.Minimum = 0;
@@ -347,8 +350,8 @@ namespace iwb
             trackBarPan.Enabled = false;
             textBoxPan.Text = "0";
             textBoxPan.Enabled = false;
-            checkBoxPan.Checked = false;
             checkBoxPan.Enabled = false;
+            checkBoxPan.Checked = false;
 
             label14.Enabled = false;
             trackBarIris.Minimum = 0;
@@ -357,8 +360,8 @@ namespace iwb
             trackBarIris.Enabled = false;
             textBoxIris.Text = "0";
             textBoxIris.Enabled = false;
-            checkBoxIris.Checked = false;
             checkBoxIris.Enabled = false;
+            checkBoxIris.Checked = false;
 
             label15.Enabled = false;
             trackBarExposure.Minimum = 0;
@@ -367,8 +370,8 @@ namespace iwb
             trackBarExposure.Enabled = false;
             textBoxExposure.Text = "0";
             textBoxExposure.Enabled = false;
-            checkBoxExposure.Checked = false;
             checkBoxExposure.Enabled = false;
+            checkBoxExposure.Checked = false;
 
             label16.Enabled = false;
             trackBarFocus.Minimum = 0;
@@ -377,8 +380,8 @@ namespace iwb
             trackBarFocus.Enabled = false;
             textBoxFocus.Text = "0";
             textBoxFocus.Enabled = false;
-            checkBoxFocus.Checked = false;
             checkBoxFocus.Enabled = false;
+            checkBoxFocus.Checked = false;
 
             label17.Enabled = false;
             trackBarZoom.Minimum = 0;
@@ -387,8 +390,8 @@ namespace iwb
             trackBarZoom.Enabled = false;
             textBoxZoom.Text = "0";
             textBoxZoom.Enabled = false;
-            checkBoxZoom.Checked = false;
             checkBoxZoom.Enabled = false;
+            checkBoxZoom.Checked = false;
 
             label18.Enabled = false;
             comboBoxPowerline.Enabled = false;
@@ -635,7 +638,9 @@ namespace iwb
                 }
 
                 hr = GetPowerline();
-                if (hr != S_ERROR && hr != 0)
+                // Error codes are negative; only the modes the combo box lists (1 = 50 Hz, 2 = 60 Hz)
+                // are selected.
+                if (hr > 0 && hr <= comboBoxPowerline.Items.Count)
                 {
                     label18.Enabled = true;
                     comboBoxPowerline.Enabled = true;

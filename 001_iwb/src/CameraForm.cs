@@ -264,14 +264,16 @@ namespace iwb
             if (camera != null)
             {
                 m_ip = camera.Snapshot();
-                // Wraps the snapshot buffer as 24-bit pixels, using the camera's width, height and
-                // stride.
-                Bitmap newBitmap = new Bitmap(camera.Width, camera.Height, camera.Stride, PixelFormat.Format24bppRgb, m_ip);
+                // Copies the snapshot buffer as 24-bit pixels, using the camera's width, height and
+                // stride, so the bitmap outlives the buffer that the next call frees.
+                Bitmap newBitmap;
+                using (Bitmap snapshot = new Bitmap(camera.Width, camera.Height, camera.Stride, PixelFormat.Format24bppRgb, m_ip))
+                    newBitmap = snapshot.Clone(new Rectangle(0, 0, snapshot.Width, snapshot.Height), PixelFormat.Format24bppRgb);
                 // Rotate180FlipX is the same as a vertical flip, which reverses the row order.
                 newBitmap.RotateFlip(RotateFlipType.Rotate180FlipX);
                 return newBitmap;
             }
-            return new Bitmap(0, 0);
+            return new Bitmap(1, 1);
         }
 
         public void ShowPropertyPage(IntPtr Handle)
@@ -369,6 +371,8 @@ namespace iwb
             curZoomRatio = z;
             zoomedImage.Width = pictureBox1.Size.Width * curZoomRatio;
             zoomedImage.Height = pictureBox1.Size.Height * curZoomRatio;
+            frame.Width = pictureBox1.Size.Width;
+            frame.Height = pictureBox1.Size.Height;
             // Centres frame in the enlarged image. At zoom 2 on a 1440x1080 box, frame moves to
             // (720, 540); at zoom 1 it returns to (0, 0).
             frame.X = (zoomedImage.Width - pictureBox1.Size.Width) / 2;
@@ -424,7 +428,7 @@ namespace iwb
                 devicePath[i] = devices[i].DevicePath;
             }
             
-            if (deviceNum == -1)
+            if (deviceNum == -1 || deviceNum >= devicePath.Length)
             {
                 deviceNum = 0;
             }

@@ -375,14 +375,15 @@ namespace iwb
                 if (color.A != 255)  //MS-5541
                 {
                     g.DrawImage(transparent_img, 0, 0, transparent_img.Width, transparent_img.Height);
-                    transparent_img.Dispose();
                 }    
+                transparent_img.Dispose();
                 // Turns the mask into plain white so the remap table applies to all of its visible
                 // pixels.
                 img_back = get_non_alpha_img(img_back);                                                                                                                                                                                                                                                             
                 // The mask is drawn through the remap attributes and scaled from its own size to
                 // the icon's size.
                 g.DrawImage(img_back, new Rectangle(0, 0, img.Width, img.Height), 0, 0, img_back.Width, img_back.Height, GraphicsUnit.Pixel, imgAttr);
+                imgAttr.Dispose();
                 
                 Image tmp_img = img;                                                           
                 // The foreground icon is drawn last so its outline stays on top of the tint.

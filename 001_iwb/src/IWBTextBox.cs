@@ -279,8 +279,8 @@ namespace iwb
         }
 
         /// <summary>
-        /// Resets the editor for a new note: empty text, the smallest size step, not deleted and
-        /// not loaded from a label.
+        /// Resets the editor for a new note: empty text, the smallest size step and its font, not
+        /// deleted and not loaded from a label.
         /// </summary>
         public void showTextbox()
         {
@@ -289,7 +289,9 @@ namespace iwb
             rTextBox.Focus();
             isApply = true;
             fontSizeIndex = 0;
+            rTextBox.Font = new Font(rTextBox.Font.FontFamily, fontSize[fontSizeIndex]);
             btnFontSizeMinus.Enabled = false;
+            btnFontSizePlus.Enabled = true;
             isFromLabel = false;
             isDelete = false;
         }
@@ -344,28 +346,23 @@ namespace iwb
                 if (label.Font.Size == fontSize[i])
                 {
                     fontSizeIndex = i;
-                    if (i == 0)
-                    {
-                        btnFontSizeMinus.Enabled = false;
-                    }
-                    if (i + 1 == fontSize.Length)
-                    {
-                        btnFontSizePlus.Enabled = false;
-                    }
+                    btnFontSizeMinus.Enabled = i != 0;
+                    btnFontSizePlus.Enabled = i + 1 != fontSize.Length;
                     break;
                 }
             }
 
-            // CheckedChanged fires only when the value actually changes, so the colours are
-            // updated only when the box state differs from before.
+            // Checked means black on white, so white text clears the box. CheckedChanged fires
+            // only when the value actually changes, so the colours are set here as well.
             if (label.ForeColor == Color.White)
-            {
-                chkBkgnd.Checked = true;
-            }
-            else
             {
                 chkBkgnd.Checked = false;
             }
+            else
+            {
+                chkBkgnd.Checked = true;
+            }
+            chkBkgnd_CheckedChanged(chkBkgnd, EventArgs.Empty);
 
             isFromLabel = true;
             isDelete = false;

@@ -386,6 +386,7 @@ namespace iwb
 			{
                 e.Graphics.DrawLine(p, new Point(0, rect.Height - 1), new Point(rect.Width, rect.Height - 1));
 			}
+            p.Dispose();
 		}
 
 		#region 点击颜色和形状控件，根据状态设置是否选中（BorderColor）

@@ -182,11 +182,12 @@ namespace iwb
         #region 重绘事件
         protected override void OnPaint(PaintEventArgs e)
         {
-            Pen p = new Pen(new SolidBrush(Color.White), 2);
+            Pen p = new Pen(Color.White, 2);
             // With the default width of 237, integer division puts the lines at x = 79 and x =
             // 158.
             e.Graphics.DrawLine(p, this.Width / 3, 0, this.Width / 3, this.Height);
             e.Graphics.DrawLine(p, this.Width / 3 * 2, 0, this.Width / 3 * 2, this.Height);
+            p.Dispose();
 
             base.OnPaint(e);
         }

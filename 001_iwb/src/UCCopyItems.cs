@@ -100,13 +100,14 @@ namespace iwb
         protected override void OnPaintBackground(PaintEventArgs e)
         {
             Pen pen = new Pen(Color.Gray, 2);
-            e.Graphics.FillRectangle(new SolidBrush(Color.Black), this.DisplayRectangle);
+            e.Graphics.FillRectangle(Brushes.Black, this.DisplayRectangle);
             e.Graphics.DrawRectangle(pen, this.DisplayRectangle);
 
             // The divider is drawn 8 pixels above the Cancel button and separates the combo boxes
             // from the button row.
             int BtnUpLocation_Y = this.btnCancel.Location.Y - 8;
             e.Graphics.DrawLine(pen, 0, BtnUpLocation_Y, this.Width, BtnUpLocation_Y);
+            pen.Dispose();
 
             GC.Collect();
         }

@@ -75,8 +75,11 @@ namespace iwb
             GraphicsPath gp = new GraphicsPath();
             // AddLines builds one open figure from p1 to p7; FillPath fills it as if closed.
             gp.AddLines(new Point[] { p1 , p2, p3, p4, p5, p6, p7 });
-            e.Graphics.FillPath(new SolidBrush(Color.Black), gp);
-            e.Graphics.DrawPath(new Pen(Color.Gray, 2), gp);
+            using (Brush brushBack = new SolidBrush(Color.Black))
+                e.Graphics.FillPath(brushBack, gp);
+            using (Pen penBorder = new Pen(Color.Gray, 2))
+                e.Graphics.DrawPath(penBorder, gp);
+            gp.Dispose();
             GC.Collect();
         }
         private void btnCreate_Click(object sender, EventArgs e)

@@ -57,7 +57,11 @@ namespace iwb
             _isOnPathform = false;
             SetImgProperty(bitmap);
             btnComfirm.Hide();
+            // The close button leaves the control bar, which is hidden here, for the picture's
+            // top-right corner.
+            this.Controls.Add(btnClose);
             btnClose.Location = new Point(this.Width - btnClose.Width, 0);
+            btnClose.BringToFront();
             panelControls.Hide();
             labelThumb.Hide();
  
@@ -100,8 +104,8 @@ namespace iwb
                 // Draws the image stretched to the control's current size, so a resized paste is
                 // captured at its on-screen size rather than at the source bitmap's size.
                 Bitmap newImg = new Bitmap(this.Width, this.Height);
-                Graphics g = Graphics.FromImage(newImg);
-                g.DrawImage(usPasteTemp_pictureBox1.Image, 0, 0, this.Width, this.Height);
+                using (Graphics g = Graphics.FromImage(newImg))
+                    g.DrawImage(usPasteTemp_pictureBox1.Image, 0, 0, this.Width, this.Height);
                 return newImg;
             }
         }

@@ -38,7 +38,7 @@ namespace iwb {
         /// </summary>
         private Bitmap bitmap;
         private Graphics g;
-        public delegate void AddItemDelegate_single(String file_path, int index);
+        public delegate void AddItemDelegate_single(String file_path, int index, int load);
         /// <summary>
         /// Bound to AddItem_single so ReadImage can marshal each file onto the UI thread.
         /// </summary>
@@ -81,6 +81,11 @@ namespace iwb {
         /// starts.
         /// </summary>
         string _strLoadPath = string.Empty;
+        /// <summary>
+        /// Counts the loads started. An add that a stopped load had already posted carries an
+        /// older count and is dropped.
+        /// </summary>
+        int _loadCount;
         public string RootDir {
             set { _strRootDir = value; }
         }
@@ -141,8 +146,8 @@ namespace iwb {
                     _originalDirDT = Directory.GetLastWriteTime(_strRootDir + @"\" + _strDirName);
                 }
             }
-            // When the panel is docked on the left, its background is laid out to the right and
-            // the hide arrow points left, back toward the edge.
+            // When the panel opens to the left of the toolbar, its background is laid out to the
+            // right and the hide arrow points left, as LocationChanged does for the right half.
             if (isLeft) {
                 BackgroundLayout = BkgndLayout.RIGHT;
                 btnHide.Image = Properties.Resources.btn_arrowLeft;
@@ -346,12 +351,15 @@ namespace iwb {
                 using (Graphics gra = Graphics.FromImage(bmpEmpty)) {
                     gra.Clear(this.BackColor);
                     string strEmptyText = resources.GetString("str_img_EmptyFolder");
-                    Font fnt = new Font(new FontFamily("Arial"), 12);
+                    FontFamily family = new FontFamily("Arial");
+                    Font fnt = new Font(family, 12);
                     SizeF size = gra.MeasureString(strEmptyText, fnt);
                     // Centers the message in the preview box. For example, a 300x200 box with text
                     // measuring 120x18 draws at (90, 91).
                     PointF point = new PointF((pbViewBox.Width - size.Width) / 2, (pbViewBox.Height - size.Height) / 2);
-                    gra.DrawString(strEmptyText, fnt, new SolidBrush(Color.White), point);
+                    gra.DrawString(strEmptyText, fnt, Brushes.White, point);
+                    fnt.Dispose();
+                    family.Dispose();
                 }
                 pbViewBox.Image = bmpEmpty;
                 pbViewBox.SizeMode = PictureBoxSizeMode.CenterImage;
@@ -372,6 +380,7 @@ namespace iwb {
             this.imageList.Images.Clear();
             this.imageListSelected.Images.Clear();
             _strLoadPath = path;
+            _loadCount++;
             this.myThread = new Thread(new ThreadStart(this.ReadImage));
             this.myThread.Start();
             return true;
@@ -379,6 +388,7 @@ namespace iwb {
         }
 
         private void ReadImage() {
+            int load = _loadCount;
             try {
                 // Lists the folder again rather than reusing LoadImages' result, so this list can
                 // differ if the folder changed in between.
@@ -386,12 +396,12 @@ namespace iwb {
                 for (int i = 0; i < filePathes.Length; i++) {
                     try {
                         Console.WriteLine("ReadImage " + filePathes[i]);
-                        // Only the path and its index cross threads. Decoding and thumbnail
+                        // Only the path, its index and the load count cross threads. Decoding and thumbnail
                         // drawing happen on the UI thread inside AddItem_single.
                         if (this.InvokeRequired == true)
-                            BeginInvoke(this.listviewPhotoAddItem_single, filePathes[i], i);
+                            BeginInvoke(this.listviewPhotoAddItem_single, filePathes[i], i, load);
                         else
-                            listviewPhotoAddItem_single(filePathes[i], i);
+                            listviewPhotoAddItem_single(filePathes[i], i, load);
                     } catch (Exception ex) { Console.WriteLine(ex.ToString()); }
 
                 }
@@ -403,10 +413,17 @@ namespace iwb {
             listviewPhoto.Refresh();
         }
 
-        public void AddItem_single(String file_path, int index) {
+        public void AddItem_single(String file_path, int index, int load) {
+            if (load != _loadCount)
+                return;
             // Decodes the full picture only to build its thumbnails. It is disposed once they are
-            // cloned.
-            Image img1 = new Bitmap(file_path);
+            // cloned. A file that does not decode gets a white thumbnail, as its preview does.
+            Image img1;
+            try {
+                img1 = new Bitmap(file_path);
+            } catch {
+                img1 = Properties.Resources.bkgnd_white;
+            }
 
             Image thumb;
             Image thumbSelect;
@@ -472,13 +489,14 @@ namespace iwb {
                 // For example, with a 100x75 cell, a 400x200 picture is wider than tall, so height
                 // = 100*200/400 = 50 and width stays 100. The rectangle below is then (0, 12, 100,
                 // 50).
-                if (sourceImg.Size.Width > sourceImg.Size.Height)
+                if (sourceImg.Size.Width * this.imageList.ImageSize.Height > sourceImg.Size.Height * this.imageList.ImageSize.Width)
                     height = (int)this.imageList.ImageSize.Width * sourceImg.Height / sourceImg.Width;
                 else
                     width = (int)this.imageList.ImageSize.Height * sourceImg.Width / sourceImg.Height;
             }
             rect = new Rectangle((this.imageList.ImageSize.Width - width) / 2, (this.imageList.ImageSize.Height - height) / 2, width, height);
             this.g.DrawImage(_thumb, rect);
+            _thumb.Dispose();
             // The plain thumbnail is cloned before the border is drawn. Drawing the border first
             // would put it on both images.
             img = this.bitmap.Clone() as Image;
@@ -487,7 +505,8 @@ namespace iwb {
             selectedRect.Width -= 2;
             selectedRect.Height -= 3;
             // The selected version is the same canvas with a 3-pixel white frame drawn over it.
-            this.g.DrawRectangle(new Pen(Color.White, 3), selectedRect);
+            using (Pen penSelected = new Pen(Color.White, 3))
+                this.g.DrawRectangle(penSelected, selectedRect);
             imgSelected = this.bitmap.Clone() as Image;
 
             GC.Collect();
@@ -531,6 +550,7 @@ namespace iwb {
             Pen pn = new Pen(Color.FromArgb(204, 204, 204), 1);
             e.Graphics.DrawLine(pn, new System.Drawing.Point(x, 0), new System.Drawing.Point(x, 271));
             e.Graphics.DrawLine(pn, new System.Drawing.Point(0, y), new System.Drawing.Point(Width, y));
+            pn.Dispose();
             GC.Collect();
         }
 

@@ -98,6 +98,7 @@ namespace iwb
                 // _colorSelected.
                 e.Graphics.DrawLine(p, new Point(0, r.Height-1), new Point(r.Width, r.Height - 1));
             }
+            p.Dispose();
         }
 
 

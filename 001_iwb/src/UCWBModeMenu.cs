@@ -332,6 +332,7 @@ namespace iwb
             // 315 with the designer positions.
             e.Graphics.DrawLine(pen, new Point(btnPageAdd.Location.X - 15, 2), new Point(btnPageAdd.Location.X - 15, 47));
             e.Graphics.DrawLine(pen, new Point(btnFileDialog.Location.X - 15, 2), new Point(btnFileDialog.Location.X - 15, 47));
+            pen.Dispose();
         }
     }
 }

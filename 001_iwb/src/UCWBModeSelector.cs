@@ -77,11 +77,13 @@ namespace iwb
                     if (currentBkgnd.BkgndNum == wbThumbnail[i].BkgndNum)
                     {
                         this.imageList.Images.Add(bmpThumbSelected);
+                        bmpThumb.Dispose();
                     }
                     else
                     {
                         this.imageList.Images.Add(bmpThumb);
                     }
+                    this.imageListSelected.Images.Add(bmpThumbSelected);
                 }
 
                 this.iwbListView.Items.Add(listItem);
@@ -168,16 +170,23 @@ namespace iwb
 
             // Large sources keep full width and take their height from the aspect ratio: 1920x1080
             // gives 110 * 1080 / 1920 = 61 by integer division, so the picture fills 110x61 at x 0
-            // and the label starts at y 63. Smaller sources keep the full 110x110 rectangle.
+            // and the label starts at y 63. A tall source takes the height left above the label
+            // and its width from the aspect ratio. Smaller sources keep the full 110x110 rectangle.
             if (sourceImg.Size.Width > this.imageList.ImageSize.Width || sourceImg.Size.Height > this.imageList.ImageSize.Height)
             {
                 destRect.Height = this.imageList.ImageSize.Width * sourceImg.Height / sourceImg.Width;
+                int maxHeight = this.imageList.ImageSize.Height - (int)sizeActual.Height - 2;
+                if (destRect.Height > maxHeight)
+                {
+                    destRect.Height = maxHeight;
+                    destRect.Width = maxHeight * sourceImg.Width / sourceImg.Height;
+                }
             }
 
                 destRect = new Rectangle((this.imageList.ImageSize.Width - destRect.Width) / 2, 0, destRect.Width, destRect.Height);
 
             g.DrawImage(bmpGetThumb, destRect);
-            g.DrawString(strBoard, fontBoardString, new SolidBrush(Color.Gray), new PointF((destRect.Width - sizeActual.Width) / 2, destRect.Height + 2));
+            g.DrawString(strBoard, fontBoardString, Brushes.Gray, new PointF(destRect.X + (destRect.Width - sizeActual.Width) / 2, destRect.Height + 2));
 
             bmpGetThumb.Dispose();
 
@@ -198,7 +207,8 @@ namespace iwb
                 borderRect.Width = borderRect.Width - 2;
                 borderRect.Height = borderRect.Height - 5;
 
-                g.DrawRectangle(new Pen(Color.Gray, 3), borderRect);
+                using (Pen penBorder = new Pen(Color.Gray, 3))
+                    g.DrawRectangle(penBorder, borderRect);
             }
             return bmpThumbSelected;
         }

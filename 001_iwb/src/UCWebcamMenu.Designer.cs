@@ -89,13 +89,6 @@ namespace iwb
             this.cbResolution.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbResolution.ForeColor = System.Drawing.Color.White;
             this.cbResolution.FormattingEnabled = true;
-            this.cbResolution.Items.AddRange(new object[] {
-            "1x",
-            "2x",
-            "3x",
-            "4x",
-            "5x",
-            "6x"});
             this.cbResolution.Location = new System.Drawing.Point(113, 20);
             this.cbResolution.Name = "cbResolution";
             this.cbResolution.Size = new System.Drawing.Size(90, 20);

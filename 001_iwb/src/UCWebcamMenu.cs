@@ -130,6 +130,7 @@ namespace iwb
             if (cbZoom.SelectedIndex != -1)
             {
                 string[] splitZoom = (cbZoom.SelectedItem as string).Split('x');
+                _curZoomRatio = int.Parse(splitZoom[0]);
                 ctrlClick.DynamicInvoke(new object[] { WebcamMenuCtrl.Zoom, splitZoom[0]});
              }
         }

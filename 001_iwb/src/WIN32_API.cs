@@ -2,8 +2,8 @@
  * Copies a rectangle of the screen into a managed Bitmap through direct gdi32 and user32 calls.
  * GetScreenImage takes the desktop window's device context, creates a memory context and a bitmap
  * sized to the rectangle, blits the screen pixels into it, then restores and releases the contexts
- * before wrapping the bitmap handle. The handle of the last created bitmap is kept in a static
- * field shared by all calls.
+ * before wrapping the bitmap handle, which is then deleted. The handle of the last created bitmap
+ * is kept in a static field shared by all calls.
  */
 using System;
 using System.Drawing;
@@ -86,11 +86,16 @@ namespace iwb
                 SelectObject(hmemdc, hOld);
                 DeleteDC(hmemdc);
                 ReleaseDC(GetDesktopWindow(), hscrdc);
-                // The Bitmap is built from the handle's pixels after the contexts are released.
-                return Bitmap.FromHbitmap(m_HBitmap);
+                // The Bitmap is built from the handle's pixels after the contexts are released; it
+                // holds its own copy, so the handle is deleted.
+                Bitmap bmp = Bitmap.FromHbitmap(m_HBitmap);
+                DeleteObject(m_HBitmap);
+                return bmp;
             }
             else
             {
+                DeleteDC(hmemdc);
+                ReleaseDC(GetDesktopWindow(), hscrdc);
                 return null;
             }
         }

@@ -865,7 +865,7 @@ namespace iwb
 
                 HideDialogs();
 
-                if (curDrawMode != DRAWING_MODE.POINT || curDrawMode != DRAWING_MODE.TEXT)
+                if (curDrawMode != DRAWING_MODE.POINT && curDrawMode != DRAWING_MODE.TEXT)
                 {
                     activeDrawing = true;
                 }
@@ -1232,8 +1232,12 @@ namespace iwb
 
         private void WhiteBoard_MouseUp(object sender, MouseEventArgs e)
         {
-            penDraw.Color = listColor.CurrentBrush.BrushColor;
-            penDraw.Width = listColor.CurrentBrush.BrushWidth;
+            // The pen exists once a left-button press has made it.
+            if (penDraw != null)
+            {
+                penDraw.Color = listColor.CurrentBrush.BrushColor;
+                penDraw.Width = listColor.CurrentBrush.BrushWidth;
+            }
 
             Point point;
             point = e.Location;
@@ -2962,7 +2966,7 @@ namespace iwb
                         {
                             File.Delete(saveFileDialog.FileName);
                         }
-                        currentBitmap.Save(saveFileDialog.FileName);
+                        currentBitmap.Save(saveFileDialog.FileName, saveFileDialog.FilterIndex == 2 ? System.Drawing.Imaging.ImageFormat.Jpeg : System.Drawing.Imaging.ImageFormat.Png);
                     }
                 }
             }
@@ -3462,7 +3466,7 @@ namespace iwb
             }
             if (minPointY + imgZoom.Height < this.Height)
             {
-                minPointY = this.Width - imgZoom.Width;
+                minPointY = this.Height - imgZoom.Height;
             }
             
             pointDrag = new Point(minPointX, minPointY);
@@ -4099,6 +4103,8 @@ namespace iwb
                     fullName = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall";
                 }
 
+                if (rKey != null)
+                    rKey.Close();
                 rKey = Registry.LocalMachine.OpenSubKey(fullName);
                 string[] subKeyNames = rKey.GetSubKeyNames();
                 for (int i = 0; i < subKeyNames.Length; i++)
@@ -4106,16 +4112,18 @@ namespace iwb
                     string DisplayName = null;
                     string Publisher = null;
 
-                    string[] valuesName = rKey.OpenSubKey(subKeyNames[i]).GetValueNames();
+                    // Each entry is opened once and closed before the next.
+                    RegistryKey subKey = rKey.OpenSubKey(subKeyNames[i]);
+                    string[] valuesName = subKey.GetValueNames();
                     for (int j = 0; j < valuesName.Length; j++)
                     {
                         if (DisplayName == null && valuesName[j] == "DisplayName")
                         {
-                            DisplayName = rKey.OpenSubKey(subKeyNames[i]).GetValue("DisplayName").ToString();
+                            DisplayName = subKey.GetValue("DisplayName").ToString();
                         }
                         if (Publisher == null && valuesName[j] == "Publisher")
                         {
-                            Publisher = rKey.OpenSubKey(subKeyNames[i]).GetValue("Publisher").ToString();
+                            Publisher = subKey.GetValue("Publisher").ToString();
                         }
                     }
 
@@ -4125,8 +4133,8 @@ namespace iwb
 
                         try
                         {
-                            System.Console.WriteLine(rKey.OpenSubKey(subKeyNames[i]).GetValue("InstallLocation").ToString());
-                            string presenter_ini_loc = rKey.OpenSubKey(subKeyNames[i]).GetValue("InstallLocation").ToString() + "\\Presenter.exe";
+                            System.Console.WriteLine(subKey.GetValue("InstallLocation").ToString());
+                            string presenter_ini_loc = subKey.GetValue("InstallLocation").ToString() + "\\Presenter.exe";
                             if (System.IO.File.Exists(presenter_ini_loc))
                             {
                                 presenter_filepath = presenter_ini_loc;
@@ -4140,9 +4148,12 @@ namespace iwb
                         {
                             rKey.Close();
                         }
+                        subKey.Close();
                         break;
                     }
+                    subKey.Close();
                 }
+                rKey.Close();
             }
 
             return presenter_exist;

@@ -109,10 +109,22 @@ namespace iwb.IWBComponent
                 {
                     GraphicsPath gp = RoundedRectangles.Create(new Rectangle(0, 0, this.Width, this.Height), _borderRadius, RoundedRectangles.RectangleCorners.All);
                     // The rounded path also becomes the control's Region, so the area outside the
-                    // corners is neither drawn nor clickable.
-                    this.Region = new Region(gp);
-                    pevent.Graphics.FillPath(new SolidBrush(this.BackColor), gp);
+                    // corners is neither drawn nor clickable. Setting a region repaints the
+                    // control, so an unchanged one is not set again; a replaced one is disposed.
+                    Region region = new Region(gp);
+                    if (this.Region != null && this.Region.Equals(region, pevent.Graphics))
+                        region.Dispose();
+                    else
+                    {
+                        Region oldRegion = this.Region;
+                        this.Region = region;
+                        if (oldRegion != null)
+                            oldRegion.Dispose();
+                    }
+                    using (Brush brushBack = new SolidBrush(this.BackColor))
+                        pevent.Graphics.FillPath(brushBack, gp);
                     pevent.Graphics.DrawPath(borderPen, gp);
+                    gp.Dispose();
                 }
                 else
                 {
@@ -120,8 +132,10 @@ namespace iwb.IWBComponent
                     Rectangle rectangle = new Rectangle(0, 0, this.Width, this.Height);
                     gp.AddRectangle(rectangle);
 
-                    pevent.Graphics.FillPath(new SolidBrush(this.BackColor), gp);
+                    using (Brush brushBack = new SolidBrush(this.BackColor))
+                        pevent.Graphics.FillPath(brushBack, gp);
                     pevent.Graphics.DrawRectangle(borderPen, rectangle);
+                    gp.Dispose();
                 }
 
                 if (this.Text.Length > 0)
@@ -131,8 +145,10 @@ namespace iwb.IWBComponent
                     // at X=30.
                     float xStart = (float)(this.Width - textSize.Width) / 2;
                     float yStart = (float)(this.Height - textSize.Height) / 2;
-                    pevent.Graphics.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), new PointF(xStart, yStart));
+                    using (Brush brushText = new SolidBrush(this.ForeColor))
+                        pevent.Graphics.DrawString(this.Text, this.Font, brushText, new PointF(xStart, yStart));
                 }
+                borderPen.Dispose();
             }
 
             GC.Collect();

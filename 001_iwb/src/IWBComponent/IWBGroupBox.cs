@@ -31,7 +31,7 @@ namespace iwb.IWBComponent
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
         {
             Size tSize = TextRenderer.MeasureText(this.Text, this.Font);
-            Rectangle borderRect = e.ClipRectangle;
+            Rectangle borderRect = this.ClientRectangle;
             // Moves the border's top down by half the caption height so the line runs through the
             // middle of the text; with a 12-pixel-high caption it starts 6 pixels lower.
             borderRect.Y = borderRect.Y + (tSize.Height / 2);
@@ -39,15 +39,17 @@ namespace iwb.IWBComponent
 
 			ControlPaint.DrawBorder(e.Graphics, borderRect, borderColor, ButtonBorderStyle.Solid);
 
-            Rectangle textRect = e.ClipRectangle;
+            Rectangle textRect = this.ClientRectangle;
             textRect.X = textRect.X + 6;
             textRect.Width = tSize.Width;
             textRect.Height = tSize.Height;
 
             // Filling the caption area with the back colour hides the border line behind the text,
             // which is drawn 6 pixels in from the left.
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), textRect);
-            e.Graphics.DrawString(Text, this.Font, new SolidBrush(this.ForeColor), textRect);
+            using (Brush brushBack = new SolidBrush(this.BackColor))
+                e.Graphics.FillRectangle(brushBack, textRect);
+            using (Brush brushText = new SolidBrush(this.ForeColor))
+                e.Graphics.DrawString(Text, this.Font, brushText, textRect);
             GC.Collect();
         }
     }

@@ -22,7 +22,8 @@ namespace iwb.IWBComponent
                 SizeF sizef = e.Graphics.MeasureString(this.Text, this.Font);
                 float x = (this.Width - sizef.Width) / 2;
                 float y = (this.Height - sizef.Height) / 2;
-                e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), new PointF(x, y));
+                using (Brush brushText = new SolidBrush(this.ForeColor))
+                    e.Graphics.DrawString(this.Text, this.Font, brushText, new PointF(x, y));
             }
             else
             {

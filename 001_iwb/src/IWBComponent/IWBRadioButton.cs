@@ -35,7 +35,9 @@ namespace iwb.IWBComponent
                 if (IsDrawTriangle)
                 {
                     // The marker is always drawn at (32, 32), whatever the button's size.
-                    pevent.Graphics.DrawImage((Bitmap)(Properties.Resources.img_more), new Point(32, 32));
+                    // Each read of the resource makes a new bitmap, disposed after drawing.
+                    using (Bitmap imgMore = Properties.Resources.img_more)
+                        pevent.Graphics.DrawImage(imgMore, new Point(32, 32));
                 }
             }
             else

@@ -165,7 +165,8 @@ namespace iwb.IWBComponent
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), this.Bounds);
+            using (Brush brushBack = new SolidBrush(this.BackColor))
+                e.Graphics.FillRectangle(brushBack, this.Bounds);
             e.Graphics.FillRectangle(_brushPageButton, rectUp);
             // An image thumb is drawn at its natural size from its top-left corner; otherwise the
             // thumb rectangle is filled.
@@ -249,8 +250,8 @@ namespace iwb.IWBComponent
                     // Steps k toward the pointer while the distance between k steps and the pixel
                     // offset keeps shrinking, so the loop stops one step past the closest k. With
                     // mov 5 and 1.01 pixels per step, the distance falls to 0.05 at k = 5 and
-                    // rises to 1.06 at k = 6, so k ends at 6. The zero check ends the loop when
-                    // there is no travel and no movement.
+                    // rises to 1.06 at k = 6, so k ends at 6. With no travel (zero pixels per step)
+                    // the distance never shrinks, and the loop ends at k = 1 or -1.
                     int k = 0;
                     while (true)
                     {
@@ -259,7 +260,7 @@ namespace iwb.IWBComponent
                         else
                             k--;
                         double pixelScrollDeltaNew = Math.Abs(pixelScroll * k - mov);
-                        if (pixelScrollDeltaNew > pixelScrollDelta || pixelScrollDeltaNew == 0 && pixelScrollDelta == 0)
+                        if (!(pixelScrollDeltaNew < pixelScrollDelta))
                             break;
                         else
                             pixelScrollDelta = pixelScrollDeltaNew;
@@ -290,11 +291,11 @@ namespace iwb.IWBComponent
         }
 
         /// <summary>
-        /// Places the three areas from the current value. Vertical example: height 200, thumb 20,
-        /// Maximum 99 and value 50 give 200*50/99 = 101 by integer division. The page-up area is
-        /// then 101 high and the page-down area 200-101-20 = 79. Value 99 gives 200, which is
-        /// clamped to 180 so the thumb stays inside. The offset is left at 0 when the value is 0 or
-        /// below.
+        /// Places the three areas from the current value, over the travel that dragging uses.
+        /// Vertical example: height 200, thumb 20, range 0 to 99 and value 50 give 180*50/99 = 90
+        /// by integer division. The page-up area is then 90 high and the page-down area
+        /// 200-90-20 = 90. Value 99 gives 180, the end of the travel. The offset is left at 0 when
+        /// the range is empty.
         /// </summary>
         private void InvalidateThumbPosition()
         {
@@ -305,9 +306,9 @@ namespace iwb.IWBComponent
             if (_orientation == Orientation.Vertical)
             {
                 v = 0;
-                if (_value > 0)
+                if (_maximum > _minimum)
                 {
-                    v = this.Height * Value / _maximum;
+                    v = (this.Height - rectThumb.Height) * (Value - _minimum) / (_maximum - _minimum);
                 }
                 if (v > this.Height - rectThumb.Height)
                 {
@@ -356,9 +357,9 @@ namespace iwb.IWBComponent
             else
             {
                 h = 0;
-                if (_value > 0)
+                if (_maximum > _minimum)
                 {
-                    h = this.Width * Value / _maximum;
+                    h = (this.Width - rectThumb.Width) * (Value - _minimum) / (_maximum - _minimum);
                 }
                 if (h > this.Width - rectThumb.Width)
                 {
@@ -369,14 +370,13 @@ namespace iwb.IWBComponent
                 rectDown.Width = this.Width - rectUp.Width - rectThumb.Width;
 
                 y = 0;
-                // In horizontal layout, a track height only moves the areas down by half the spare
-                // height; their height stays the full control height.
+                // In horizontal layout, a track height narrows the areas to it and centres them.
                 if (_trackHeight > 0)
                 {
                     y = (this.Height - _trackHeight) / 2;
-                    rectUp.Height = this.Height;
-                    rectThumb.Height = this.Height;
-                    rectDown.Height = this.Height;
+                    rectUp.Height = _trackHeight;
+                    rectThumb.Height = _trackHeight;
+                    rectDown.Height = _trackHeight;
                 }
                 else
                 {
@@ -388,7 +388,7 @@ namespace iwb.IWBComponent
                 {
                     rectThumb.Width = _imgThumb.Width;
                     rectThumb.Height = _imgThumb.Height;
-                    rectThumb.Location = new Point((this.Width - _imgThumb.Width) / 2, y);
+                    rectThumb.Location = new Point(h, (this.Height - _imgThumb.Height) / 2);
                 }
                 else
                     rectThumb.Location = new Point(h, y);

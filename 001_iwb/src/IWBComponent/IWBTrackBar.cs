@@ -46,6 +46,19 @@ namespace iwb.IWBComponent
             SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint |ControlStyles.OptimizedDoubleBuffer , true);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                brushBack.Dispose();
+                brushCircle.Dispose();
+                _trackBorder.Dispose();
+                _font.Dispose();
+                brushFont.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
 
         #region Event
          public event System.EventHandler ValueChanged; 
@@ -83,7 +96,7 @@ namespace iwb.IWBComponent
             get { return _value; }
             set 
             {
-                if (value <= _maxCircleValue || value >= _minCircleValue)
+                if (value <= _maximum && value >= _minimun)
                 {
                     _value = value;
                     if (ValueChanged != null)
@@ -123,15 +136,15 @@ namespace iwb.IWBComponent
         }
         /// <summary>
         /// Entries are expected in ascending order: the first and last become Minimum and Maximum,
-        /// and CalculateThumb snaps between neighbouring pairs. An empty array leaves the range
-        /// unchanged.
+        /// and CalculateThumb snaps between neighbouring pairs. An array of fewer than two entries
+        /// leaves the range unchanged.
         /// </summary>
         public int[] ArrayTickFrequency 
         {
             set 
             {
                 _arrayTickFrequency = value;
-                if (value.Length > 0)
+                if (value.Length > 1)
                 {
                     _minimun = value[0];
                     _maximum = value[value.Length - 1];
@@ -156,6 +169,7 @@ namespace iwb.IWBComponent
             GraphicsPath path = RoundedRectangles.Create(new Rectangle(_trackMarginX, _trackMarginY, this.Width - _trackMarginX * 2, _trackHeight));
             e.Graphics.FillPath(brushBack, path);
             e.Graphics.DrawPath(_trackBorder, path);
+            path.Dispose();
             // The thumb offset is proportional to the value within the inset track width. Example:
             // Width 200, range 5 to 18 and value 11 give 188*6/13 = 86 pixels.
             int thumbPos = (this.Width - _trackMarginX * 2) * (_value - Minimum) / (Maximum - Minimum);
@@ -174,7 +188,7 @@ namespace iwb.IWBComponent
                 {
                     // Ticks use the same scale as the thumb, shifted right by the left margin.
                     int temPos = (this.Width - _trackMarginX * 2) * (_arrayTickFrequency[i] - Minimum) / (Maximum - Minimum) + _trackMarginX;
-                    e.Graphics.DrawLine(new Pen(Color.Gray,1), new Point(temPos, textTop), new Point(temPos, textTop + 5));
+                    e.Graphics.DrawLine(Pens.Gray, new Point(temPos, textTop), new Point(temPos, textTop + 5));
                     if (!_isHideMiddleText || (_isHideMiddleText && i % 2 == 0))
                     {
                         SizeF sizef = e.Graphics.MeasureString(_arrayTickFrequency[i].ToString(), _font);
@@ -249,7 +263,7 @@ namespace iwb.IWBComponent
                         {
                             if (b < a)
                                 throw new ArgumentException("Error Value");
-                            int m = (b - a) / 2+a;
+                            double m = (b - a) / 2.0+a;
                             if (_value < m)
                             {
                                 _value = a;

@@ -107,10 +107,9 @@ namespace iwb.IWBComponent
             set
             {
                 _top_speak_triangle = value;
-                // Either value sets the height to 25, so once the property is assigned the top
-                // edge sits 25 pixels down even when the triangle itself is off; no repaint
+                // The top edge sits 25 pixels down only while the triangle is drawn; no repaint
                 // happens here.
-                top_speak_triangle_height = 25;
+                top_speak_triangle_height = value ? 25 : 0;
             }
         }
 
@@ -336,14 +335,15 @@ namespace iwb.IWBComponent
             // The black strip is painted after the fill and before the border, so the border stays
             // on top of it.
             if(_isDrawBlock)
-                e.Graphics.FillPath(new SolidBrush(Color.Black), gpBlock);      // draw block polygon
+                using (Brush blockBrush = new SolidBrush(Color.Black))
+                    e.Graphics.FillPath(blockBrush, gpBlock);      // draw block polygon
             e.Graphics.DrawPath(p, gpBorder);
             p.Alignment = PenAlignment.Center;
             // A second stroke centred on the outline; with width 2 it extends one pixel to each
             // side, on top of the inset stroke.
             e.Graphics.DrawPath(p, gpBorder);
             // Must run before gpBorder is disposed, since set_region reads the field.
-            set_region();
+            set_region(e.Graphics);
             gpBorder.Dispose();
             gpBlock.Dispose();
             p.Dispose();
@@ -353,11 +353,21 @@ namespace iwb.IWBComponent
 
         /// <summary>
         /// Clips the control to the outline just built, so painting and mouse input outside the
-        /// rounded shape do not reach it.
+        /// rounded shape do not reach it. Setting a region repaints the control, so an unchanged
+        /// outline is not set again; a replaced region is disposed.
         /// </summary>
-        private void set_region()
+        private void set_region(Graphics g)
         {
-            this.Region = new Region(gpBorder);
+            Region region = new Region(gpBorder);
+            if (this.Region != null && this.Region.Equals(region, g))
+            {
+                region.Dispose();
+                return;
+            }
+            Region oldRegion = this.Region;
+            this.Region = region;
+            if (oldRegion != null)
+                oldRegion.Dispose();
         }
     }
 }

@@ -52,7 +52,8 @@ namespace com.dormetro.toolkit.recognize
                     else
                         outerRect = RectangleF.Union(outerRect, rect);
 
-                    if (p != ptVoid)
+                    // An angle needs two centres before this one, so the first check waits for pLast.
+                    if (p != ptVoid && pLast != ptVoid)
                     {
                         // Once a corner exists, the angle is measured from that corner instead of
                         // from the previous centre, so a slow bend keeps growing until it crosses
