@@ -111,16 +111,7 @@ namespace iwb.IWBComponent
                     // The rounded path also becomes the control's Region, so the area outside the
                     // corners is neither drawn nor clickable. Setting a region repaints the
                     // control, so an unchanged one is not set again; a replaced one is disposed.
-                    Region region = new Region(gp);
-                    if (this.Region != null && this.Region.Equals(region, pevent.Graphics))
-                        region.Dispose();
-                    else
-                    {
-                        Region oldRegion = this.Region;
-                        this.Region = region;
-                        if (oldRegion != null)
-                            oldRegion.Dispose();
-                    }
+                    IWBUserControl.set_region(this, gp, pevent.Graphics);
                     using (Brush brushBack = new SolidBrush(this.BackColor))
                         pevent.Graphics.FillPath(brushBack, gp);
                     pevent.Graphics.DrawPath(borderPen, gp);

@@ -342,8 +342,8 @@ namespace iwb.IWBComponent
             // A second stroke centred on the outline; with width 2 it extends one pixel to each
             // side, on top of the inset stroke.
             e.Graphics.DrawPath(p, gpBorder);
-            // Must run before gpBorder is disposed, since set_region reads the field.
-            set_region(e.Graphics);
+            // Must run before gpBorder is disposed, since set_region reads the path.
+            set_region(this, gpBorder, e.Graphics);
             gpBorder.Dispose();
             gpBlock.Dispose();
             p.Dispose();
@@ -352,20 +352,20 @@ namespace iwb.IWBComponent
         }
 
         /// <summary>
-        /// Clips the control to the outline just built, so painting and mouse input outside the
+        /// Clips a control to the outline just built, so painting and mouse input outside the
         /// rounded shape do not reach it. Setting a region repaints the control, so an unchanged
-        /// outline is not set again; a replaced region is disposed.
+        /// outline is not set again; a replaced region is disposed. IWBButton uses it too.
         /// </summary>
-        private void set_region(Graphics g)
+        internal static void set_region(Control control, GraphicsPath outline, Graphics g)
         {
-            Region region = new Region(gpBorder);
-            if (this.Region != null && this.Region.Equals(region, g))
+            Region region = new Region(outline);
+            if (control.Region != null && control.Region.Equals(region, g))
             {
                 region.Dispose();
                 return;
             }
-            Region oldRegion = this.Region;
-            this.Region = region;
+            Region oldRegion = control.Region;
+            control.Region = region;
             if (oldRegion != null)
                 oldRegion.Dispose();
         }
