@@ -231,7 +231,7 @@ namespace iwb
         protected virtual void ScanDevice()
         {
             DsDevice[] devs;
-            int i, devCounter = 0;
+            int i;
             
             // Lists every DirectShow video input device. Each entry's DevicePath is the string
             // searched for vendor and product ids below.
@@ -268,9 +268,7 @@ namespace iwb
                         usb.CheckDevicePresent();
 
                         m_deviceReady = true;
-                        devCounter = i;
-
-                        m_curDevice = devs[devCounter];
+                        m_curDevice = devs[i];
                         // Returning stops the scan at the first match. When nothing matches,
                         // m_deviceReady keeps its prior value, which is false for a new object.
                         return;                        
@@ -490,8 +488,8 @@ namespace iwb
                     // m_pinStill is null on the first build and again after CloseInterfaces. Every
                     // build made through Init or ChangeResolution therefore takes this Smart Tee
                     // branch and leaves m_VidControl null.
+                    IPin pCapturePin = null;
                     IPin pSmartTeeInput = null;
-                    IPin pSmartTeeOutput = null;
                     m_VidControl = null;
                     // A new Smart Tee is created for each build and owned by the graph once it has
                     // been added.
@@ -504,15 +502,15 @@ namespace iwb
                         DsError.ThrowExceptionForHR(hr);
 
                         // Get video capture pin
-                        pSmartTeeInput = DsFindPin.ByCategory(capFilter, PinCategory.Capture, 0);
+                        pCapturePin = DsFindPin.ByCategory(capFilter, PinCategory.Capture, 0);
                         // Get video capture output pin
                         pOutput = DirectShowLib.DsFindPin.ByCategory(capFilter, DirectShowLib.PinCategory.Capture, 0);
                         // Get Smart Tee Input pin
-                        pSmartTeeOutput = DsFindPin.ByDirection(pSmartTee, PinDirection.Input, 0);
+                        pSmartTeeInput = DsFindPin.ByDirection(pSmartTee, PinDirection.Input, 0);
 
                         // Connect may insert intermediate filters if the capture pin and the Smart
                         // Tee input cannot join directly.
-                        hr = m_FilterGraph.Connect(pSmartTeeInput, pSmartTeeOutput);
+                        hr = m_FilterGraph.Connect(pCapturePin, pSmartTeeInput);
                         DsError.ThrowExceptionForHR(hr);
 
 
@@ -523,18 +521,18 @@ namespace iwb
 						// change and keeps the device's current format.
 						if (iHeight + iWidth + iBPP > 0)
 						{
-							SetConfigParms(pSmartTeeInput, iWidth, iHeight, iBPP);
+							SetConfigParms(pCapturePin, iWidth, iHeight, iBPP);
 						}
                     }
                     finally
                     {
                         // Releases this method's own references to the pins and the Smart Tee. The
                         // graph keeps its own reference to the filter.
-                        if (pSmartTeeInput != null)
+                        if (pCapturePin != null)
+                            Marshal.ReleaseComObject(pCapturePin);
+                        if (pCapturePin != pSmartTeeInput)
                             Marshal.ReleaseComObject(pSmartTeeInput);
-                        if (pSmartTeeInput != pSmartTeeOutput)
-                            Marshal.ReleaseComObject(pSmartTeeOutput);
-                        if (pSmartTeeInput != pSmartTee)
+                        if (pCapturePin != pSmartTee)
                             Marshal.ReleaseComObject(pSmartTee);
                     }
                 }
@@ -1116,7 +1114,7 @@ namespace iwb
             DsError.ThrowExceptionForHR(hr);
 
             // Create and display the OlePropertyFrame
-            object oDevice = (object)dev;
+            object oDevice = dev;
             // The call blocks until the property sheet is closed.
             hr = Camera.OleCreatePropertyFrame(Handle, 0, 0, filterInfo.achName, 1, ref oDevice, caGUID.cElems, caGUID.pElems, 0, 0, IntPtr.Zero);
             DsError.ThrowExceptionForHR(hr);
@@ -1165,7 +1163,7 @@ namespace iwb
             DsError.ThrowExceptionForHR(hr);
 
             // Create and display the OlePropertyFrame
-            object oStream = (object)videoStreamConfig;
+            object oStream = videoStreamConfig;
             // The sheet is shown with a null caption and the stream-config object as its only
             // object.
             hr = OleCreatePropertyFrame(Handle, 0, 0, null, 1, ref oStream, caGUID.cElems, caGUID.pElems, 0, 0, IntPtr.Zero);

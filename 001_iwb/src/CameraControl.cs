@@ -919,8 +919,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.VideoProcAmpGetValue(VideoProcAmpProperty.Brightness);
-                return result;
+                return camera.VideoProcAmpGetValue(VideoProcAmpProperty.Brightness);
             }
             return 0;
         }
@@ -963,8 +962,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.VideoProcAmpGetValue(VideoProcAmpProperty.Contrast);
-                return result;
+                return camera.VideoProcAmpGetValue(VideoProcAmpProperty.Contrast);
             }
             return 0;
         }
@@ -1007,8 +1005,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.VideoProcAmpGetValue(VideoProcAmpProperty.Gamma);
-                return result;
+                return camera.VideoProcAmpGetValue(VideoProcAmpProperty.Gamma);
             }
             return 0;
         }
@@ -1051,8 +1048,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.VideoProcAmpGetValue(VideoProcAmpProperty.Saturation);
-                return result;
+                return camera.VideoProcAmpGetValue(VideoProcAmpProperty.Saturation);
             }
             return 0;
         }
@@ -1095,8 +1091,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.VideoProcAmpGetValue(VideoProcAmpProperty.Hue);
-                return result;
+                return camera.VideoProcAmpGetValue(VideoProcAmpProperty.Hue);
             }
             return 0;
         }
@@ -1139,8 +1134,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.VideoProcAmpGetValue(VideoProcAmpProperty.Sharpness);
-                return result;
+                return camera.VideoProcAmpGetValue(VideoProcAmpProperty.Sharpness);
             }
             return 0;
         }
@@ -1183,8 +1177,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.VideoProcAmpGetValue(VideoProcAmpProperty.WhiteBalance);
-                return result;
+                return camera.VideoProcAmpGetValue(VideoProcAmpProperty.WhiteBalance);
             }
             return 0;
         }
@@ -1227,8 +1220,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.VideoProcAmpGetValue(VideoProcAmpProperty.BackLight_Compensation);
-                return result;
+                return camera.VideoProcAmpGetValue(VideoProcAmpProperty.BackLight_Compensation);
             }
             return 0;
         }
@@ -1271,8 +1263,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.VideoProcAmpGetValue(VideoProcAmpProperty.Gain);
-                return result;
+                return camera.VideoProcAmpGetValue(VideoProcAmpProperty.Gain);
             }
             return 0;
         }
@@ -1318,8 +1309,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.VideoProcAmpGetValue(VideoProcAmpProperty.PowerLine_Frequency);
-                return result;
+                return camera.VideoProcAmpGetValue(VideoProcAmpProperty.PowerLine_Frequency);
             }
             return 0;
         }
@@ -1353,8 +1343,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.CameraControlGetValue(CameraControlProperty.Roll);
-                return result;
+                return camera.CameraControlGetValue(CameraControlProperty.Roll);
             }
             return 0;
         }
@@ -1397,8 +1386,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.CameraControlGetValue(CameraControlProperty.Tilt);
-                return result;
+                return camera.CameraControlGetValue(CameraControlProperty.Tilt);
             }
             return 0;
         }
@@ -1441,8 +1429,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.CameraControlGetValue(CameraControlProperty.Pan);
-                return result;
+                return camera.CameraControlGetValue(CameraControlProperty.Pan);
             }
             return 0;
         }
@@ -1485,8 +1472,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.CameraControlGetValue(CameraControlProperty.Iris);
-                return result;
+                return camera.CameraControlGetValue(CameraControlProperty.Iris);
             }
             return 0;
         }
@@ -1551,8 +1537,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.CameraControlGetValue(CameraControlProperty.Exposure);
-                return result;
+                return camera.CameraControlGetValue(CameraControlProperty.Exposure);
             }
             return 0;
         }
@@ -1595,8 +1580,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.CameraControlGetValue(CameraControlProperty.Focus);
-                return result;
+                return camera.CameraControlGetValue(CameraControlProperty.Focus);
             }
             return 0;
         }
@@ -1639,8 +1623,7 @@ namespace iwb
         {
             if (camera != null)
             {
-                int result = camera.CameraControlGetValue(CameraControlProperty.Zoom);
-                return result;
+                return camera.CameraControlGetValue(CameraControlProperty.Zoom);
             }
             return 0;
         }

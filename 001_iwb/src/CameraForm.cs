@@ -76,7 +76,7 @@ namespace iwb
         /// ShowCameraControl hands the current value to the control, and delegates are immutable,
         /// so handlers added afterwards are not part of that copy.
         /// </summary>
-        private changeDevice ad;
+        private changeDevice deviceChangeHandlers;
         /// <summary>
         /// Called after a device change with the device kind, all resolutions and the current one;
         /// its target must take those three arguments or DynamicInvoke throws.
@@ -95,9 +95,9 @@ namespace iwb
         public event changeDevice selectChangeDevice
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { ad += value; }
+            add { deviceChangeHandlers += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { ad -= value; }
+            remove { deviceChangeHandlers -= value; }
         }
 
         public CameraForm()
@@ -159,7 +159,7 @@ namespace iwb
             usb.OnDataSend += new EventHandler(usb_OnDataSend);
             usb.VendorId = 0x1778;
 
-            ad = new changeDevice(ChangeDevice);
+            deviceChangeHandlers = new changeDevice(ChangeDevice);
 
             // Before any zoom, frame and zoomedImage both equal the picture box, which is the same
             // state SetZoomRatio(1) produces.
@@ -521,7 +521,7 @@ namespace iwb
             {
                 cc = new CameraControl(deviceNum);
                 cc.TopMost = true;
-                cc.deviceChange = ad;
+                cc.deviceChange = deviceChangeHandlers;
                 cc.Show();
             }
         }

@@ -60,18 +60,14 @@ namespace iwb
         public static IWBShape_Serializable convert_IWBShape_to_IWBShape_Serializable(IWBShape iwbShape)
         {
             IWBShape_Serializable iwbShape_Serializable = new IWBShape_Serializable();
-            var tempDrawingMode = iwbShape.DrawingMode;
             iwbShape_Serializable.DrawingMode = iwbShape.DrawingMode;
-            var tempPaintMode = iwbShape.PaintMode;
             iwbShape_Serializable.PaintMode = iwbShape.PaintMode;
             if (iwbShape.DrawingImage != null)
             {
                 iwbShape_Serializable.DrawingImage = iwbShape.DrawingImage;
             }
 
-            var tempImgLocation = iwbShape.ImgLocation;
             iwbShape_Serializable.ImgLocation = iwbShape.ImgLocation;
-            var tempSize_Type = iwbShape.Draw_size_type;
             iwbShape_Serializable.Draw_size_type = iwbShape.Draw_size_type;
             if (iwbShape.DrawingPath != null)
             {
@@ -104,18 +100,14 @@ namespace iwb
         public static IWBShape convert_IWBShape_Serializable_to_IWBShape(IWBShape_Serializable iwbShape_Serializable)
         {
             IWBShape iwbShape = new IWBShape();
-            var tempDrawingMode = iwbShape_Serializable.DrawingMode;
             iwbShape.DrawingMode = iwbShape_Serializable.DrawingMode;
-            var tempPaintMode = iwbShape_Serializable.PaintMode;
             iwbShape.PaintMode = iwbShape_Serializable.PaintMode;
             if (iwbShape_Serializable.DrawingImage != null)
             {
                 iwbShape.DrawingImage = iwbShape_Serializable.DrawingImage;
             }
 
-            var tempImgLocation = iwbShape_Serializable.ImgLocation;
             iwbShape.ImgLocation = iwbShape_Serializable.ImgLocation;
-            var tempSize_Type = iwbShape_Serializable.Draw_size_type;
             iwbShape.Draw_size_type = iwbShape_Serializable.Draw_size_type;
             if (iwbShape_Serializable.DrawingPath != null)
             {

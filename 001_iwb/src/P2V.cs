@@ -18,7 +18,6 @@ namespace iwb
         protected override void ScanDevice()
         {
             DsDevice[] capDevices;
-            int iFoundDevice = 0;
             // Cleared first, so a scan that finds nothing leaves the camera marked not ready.
             m_deviceReady = false;
             usb.ProductId = 516;
@@ -35,8 +34,7 @@ namespace iwb
                 {
                     usb.CheckDevicePresent();
                     m_deviceReady = true;
-                    iFoundDevice = iCount;
-                    m_curDevice = capDevices[iFoundDevice];
+                    m_curDevice = capDevices[iCount];
                     break;
                 }
             }

@@ -26,7 +26,6 @@ namespace iwb
         protected override void ScanDevice()
         {
             DsDevice[] videoDevicesAvailable;
-            int currentId = 0;
 
             m_deviceReady = false;
             usb.ProductId = 0x205;
@@ -44,8 +43,7 @@ namespace iwb
                 {
                     usb.CheckDevicePresent();
                     m_deviceReady = true;
-                    currentId = n;
-                    m_curDevice = videoDevicesAvailable[currentId];
+                    m_curDevice = videoDevicesAvailable[n];
                     return;
                 }
             }
@@ -88,7 +86,6 @@ namespace iwb
         protected override void ScanDevice()
         {
             DsDevice[] videoDevicesAvailable;
-            int currentId = 0;
 
             m_deviceReady = false;
             usb.ProductId = 0x206;
@@ -104,8 +101,7 @@ namespace iwb
                 {
                     usb.CheckDevicePresent();
                     m_deviceReady = true;
-                    currentId = n;
-                    m_curDevice = videoDevicesAvailable[currentId];
+                    m_curDevice = videoDevicesAvailable[n];
                     return;
                 }
             }
