@@ -33,7 +33,7 @@ namespace iwb
 
 	public enum SCREENSHADE_MODE { NONE, SCREEN_SHADE, SPOTLIGHT}
 	/// <summary>
-	/// UCSelectingFrame passes DOWN and UP with each press and release of a handle or the frame.
+	/// UCSelectScreen passes DOWN and UP with each press and release of a handle or the frame.
 	/// </summary>
 	public enum MouseAction { DOWN, MOVE, UP}
 }

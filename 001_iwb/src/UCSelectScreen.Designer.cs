@@ -164,7 +164,7 @@ namespace iwb
 			this.pb_image.TabStop = false;
 			this.pb_image.Visible = false;
 			// 
-			// UCSelectingFrame
+			// UCSelectScreen
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -179,14 +179,14 @@ namespace iwb
 			this.Controls.Add(this.labelTop);
 			this.Controls.Add(this.pb_image);
 			this.Cursor = Cursors.SizeAll;
-			this.Name = "UCSelectingFrame";
+			this.Name = "UCSelectScreen";
 			this.Size = new System.Drawing.Size(551, 288);
 
 			 
 			this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ctrl_MouseMove);
 			this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ctrl_MouseDown);
 			this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ctrl_MouseUp);
-			this.SizeChanged+=new System.EventHandler(this.UCSelectingFrame_SizeChanged);
+			this.SizeChanged+=new System.EventHandler(this.UCSelectScreen_SizeChanged);
 			((System.ComponentModel.ISupportInitialize)(this.pb_image)).EndInit();
 			this.ResumeLayout(false);
 

@@ -232,7 +232,7 @@ namespace iwb
 			pointMinLocation = null;
 		}
 		//控件大小、位置改动时
-		private void UCSelectingFrame_SizeChanged(object sender, EventArgs e)
+		private void UCSelectScreen_SizeChanged(object sender, EventArgs e)
 		{
 			//布局
 			LayoutComponent();

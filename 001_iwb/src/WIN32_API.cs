@@ -34,7 +34,7 @@ namespace iwb
         public static extern IntPtr DeleteDC(IntPtr hDc);
 
         [DllImport("gdi32.dll")]
-        public static extern IntPtr DeleteObject(IntPtr hDc);
+        public static extern IntPtr DeleteObject(IntPtr hObject);
 
         [DllImport("gdi32.dll")]
         public static extern bool BitBlt(IntPtr hdcDest, int xDest, int yDest, int wDest, int hDest, IntPtr hdcSource, int xSrc, int ySrc, int RasterOp);
@@ -57,7 +57,7 @@ namespace iwb
         public static extern IntPtr GetDC(IntPtr ptr);
 
         [DllImport("user32.dll")]
-        public static extern int GetSystemMetrics(int abc);
+        public static extern int GetSystemMetrics(int nIndex);
 
         [DllImport("user32.dll")]
         public static extern IntPtr GetWindowDC(Int32 ptr);
@@ -74,14 +74,14 @@ namespace iwb
         {
             IntPtr hscrdc = GetDC(GetDesktopWindow());
             IntPtr hmemdc = CreateCompatibleDC(hscrdc);
-            var width = GetSystemMetrics(0);
-            var height = GetSystemMetrics(1);
+            var width = GetSystemMetrics(SM_CXSCREEN);
+            var height = GetSystemMetrics(SM_CYSCREEN);
             m_HBitmap = CreateCompatibleBitmap(hscrdc, rect.Width, rect.Height);
             if (m_HBitmap != IntPtr.Zero)
             {
                 // The bitmap must be selected into the memory context for BitBlt to write into it,
                 // and the previous object is put back before the context is deleted.
-                IntPtr hOld = (IntPtr)SelectObject(hmemdc, m_HBitmap);
+                IntPtr hOld = SelectObject(hmemdc, m_HBitmap);
                 BitBlt(hmemdc, 0, 0, rect.Width, rect.Height, hscrdc, rect.X, rect.Y, WIN32_API.SRCCOPY | WIN32_API.CAPTUREBLT);
                 SelectObject(hmemdc, hOld);
                 DeleteDC(hmemdc);
