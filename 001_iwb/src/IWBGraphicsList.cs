@@ -59,9 +59,9 @@ namespace iwb
             }
             else
             {
-                List<System.Windows.Forms.Label> item = new List<System.Windows.Forms.Label>();
-                item.Add(label);
-                _listLabel.Add(key, item);
+                List<System.Windows.Forms.Label> labels = new List<System.Windows.Forms.Label>();
+                labels.Add(label);
+                _listLabel.Add(key, labels);
             }
         }
         public void EditLabel(int key, System.Windows.Forms.Label label)
@@ -178,14 +178,14 @@ namespace iwb
             List<UndoRedo> l = new List<UndoRedo>();
             if (_listUndoRedo.ContainsKey(key))
             {
-                List<UndoRedo> item = _listUndoRedo[key].Undo;
-                for (int i = item.Count - 1; i >= 0; i--)
+                List<UndoRedo> undoList = _listUndoRedo[key].Undo;
+                for (int i = undoList.Count - 1; i >= 0; i--)
                 {
-                    if (item[i].MyAction == UndoRedoAction.CLEARALL)
+                    if (undoList[i].MyAction == UndoRedoAction.CLEARALL)
                     {
                         break;
                     }
-                    l.Add(item[i]);
+                    l.Add(undoList[i]);
                 }
             }
             l.Reverse();

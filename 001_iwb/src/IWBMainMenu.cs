@@ -395,12 +395,12 @@ namespace iwb
             {
                 // The Graphics is disposed even when drawing throws.
                 if (g != null)
-                    ((IDisposable)g).Dispose();
+                    g.Dispose();
             }
             // The mask is only needed for drawing and is disposed before the composed image is
             // returned.
             img_back.Dispose();
-            return (Image)new_img;
+            return new_img;
 
         }
         /// <summary>

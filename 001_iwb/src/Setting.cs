@@ -129,7 +129,7 @@ namespace iwb
                 custom_color1.Color = Color.FromArgb(137, 174, 123);
                 config.Sections.Add("custom_color1", custom_color1);
             }
-            else custom_color1 = (CustomColorSection)(System.Configuration.ConfigurationSection)config.Sections["custom_color1"];
+            else custom_color1 = (CustomColorSection)config.Sections["custom_color1"];
 
             if (config.Sections["custom_color2"] == null)
             {
@@ -137,7 +137,7 @@ namespace iwb
                 custom_color2.Color = Color.FromArgb(107, 147, 183);
                 config.Sections.Add("custom_color2", custom_color2);
             }
-            else custom_color2 = (CustomColorSection)(System.Configuration.ConfigurationSection)config.Sections["custom_color2"];
+            else custom_color2 = (CustomColorSection)config.Sections["custom_color2"];
 
             if (config.Sections["audio_selection_index"] == null)
             {
@@ -145,7 +145,7 @@ namespace iwb
                 audio_selection_index.MyAudioSelect = 0;
                 config.Sections.Add("audio_selection_index", audio_selection_index);
             }
-            else audio_selection_index = (AudioSelectionSection)(System.Configuration.ConfigurationSection)config.Sections["audio_selection_index"];
+            else audio_selection_index = (AudioSelectionSection)config.Sections["audio_selection_index"];
             
             // Full mode writes every property, including values equal to their defaults, so a
             // first run leaves a complete file on disk.

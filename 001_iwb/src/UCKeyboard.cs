@@ -49,12 +49,7 @@ namespace iwb
                 int xDirection = e.X - prePoint.X;
                 int yDirection = e.Y - prePoint.Y;
 
-                Point movePoint;
-
-
-                movePoint = new Point(this.Location.X + xDirection, this.Location.Y + yDirection);
-
-                this.Location = movePoint;
+                this.Location = new Point(this.Location.X + xDirection, this.Location.Y + yDirection);
             }
         }
 

@@ -223,8 +223,7 @@ namespace iwb
                     {
                         moveY = Screen.PrimaryScreen.Bounds.Height - this.Height;
                     }
-                    Point movePoint = new Point(moveX, moveY);
-                    this.Location = movePoint;
+                    this.Location = new Point(moveX, moveY);
                 }
             }
         }

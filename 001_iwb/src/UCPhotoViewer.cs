@@ -478,8 +478,8 @@ namespace iwb {
             this.g.Clear(Color.Transparent);
 
             Image _thumb = sourceImg.GetThumbnailImage(this.imageList.ImageSize.Width, this.imageList.ImageSize.Height, null, IntPtr.Zero);
-            int width = (int)this.imageList.ImageSize.Width;
-            int height = (int)this.imageList.ImageSize.Height;
+            int width = this.imageList.ImageSize.Width;
+            int height = this.imageList.ImageSize.Height;
             Rectangle rect = new Rectangle(0, 0, width, height);
             // A picture no larger than the thumbnail in both dimensions is stretched to fill the
             // whole cell. Larger pictures keep their aspect ratio.
@@ -490,9 +490,9 @@ namespace iwb {
                 // = 100*200/400 = 50 and width stays 100. The rectangle below is then (0, 12, 100,
                 // 50).
                 if (sourceImg.Size.Width * this.imageList.ImageSize.Height > sourceImg.Size.Height * this.imageList.ImageSize.Width)
-                    height = (int)this.imageList.ImageSize.Width * sourceImg.Height / sourceImg.Width;
+                    height = this.imageList.ImageSize.Width * sourceImg.Height / sourceImg.Width;
                 else
-                    width = (int)this.imageList.ImageSize.Height * sourceImg.Width / sourceImg.Height;
+                    width = this.imageList.ImageSize.Height * sourceImg.Width / sourceImg.Height;
             }
             rect = new Rectangle((this.imageList.ImageSize.Width - width) / 2, (this.imageList.ImageSize.Height - height) / 2, width, height);
             this.g.DrawImage(_thumb, rect);
@@ -513,14 +513,14 @@ namespace iwb {
         }
 
         private string[] GetFiles(string folderPath, string filter, SearchOption searchOption) {
-            ArrayList localArrayList = new ArrayList();
-            string[] arrayOfString = filter.Split('|');
-            for (int i = 0; i < arrayOfString.Length; i++)
-                localArrayList.AddRange(
-                    Directory.GetFiles(folderPath, arrayOfString[i], searchOption));
+            ArrayList fileList = new ArrayList();
+            string[] patterns = filter.Split('|');
+            for (int i = 0; i < patterns.Length; i++)
+                fileList.AddRange(
+                    Directory.GetFiles(folderPath, patterns[i], searchOption));
             // Results are returned in pattern order, for example all .jpg files and then all .png
             // files, not sorted together.
-            return (string[])localArrayList.ToArray(typeof(string));
+            return (string[])fileList.ToArray(typeof(string));
         }
 
         private void ListDirectories() {

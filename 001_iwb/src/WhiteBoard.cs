@@ -954,7 +954,7 @@ namespace iwb
                 else if (curDrawMode == DRAWING_MODE.ERASE)
                 {
                     //get the radius,it will be an rectangle
-                    int radius = (int)listColor.CurrentBrush.BrushWidth / 2;
+                    int radius = listColor.CurrentBrush.BrushWidth / 2;
                     Rectangle preErasingRec = new Rectangle(point.X - radius, point.Y - radius, radius * 2, radius * 2);
 
                     gPath.DrawEllipse(new Pen(Color.Black, 2), preErasingRec);
@@ -978,7 +978,7 @@ namespace iwb
                 }
                 else if (curDrawMode == DRAWING_MODE.PEN)//use original method to get point in different time so we don't need to do point array operation
                 {
-                    int radius = (int)listColor.CurrentBrush.BrushWidth / 2;
+                    int radius = listColor.CurrentBrush.BrushWidth / 2;
                     Rectangle rectPoint = new Rectangle(point.X - radius, point.Y - radius, radius * 2, radius * 2);
 
                     gPath.FillEllipse(new SolidBrush(listColor.CurrentBrush.BrushColor), rectPoint);
@@ -1062,7 +1062,7 @@ namespace iwb
                         gMain.DrawLine(penDraw, pointPre, point);
 
                         //get the radius,it will be an rectangle
-                        radius = (int)listColor.CurrentBrush.BrushWidth / 2;
+                        radius = listColor.CurrentBrush.BrushWidth / 2;
                         preErasingRec = new Rectangle(point.X - radius, point.Y - radius, radius * 2, radius * 2);
 
                         gPath.DrawEllipse(new Pen(Color.Black, 2), preErasingRec);
@@ -1321,27 +1321,27 @@ namespace iwb
                         IWBShape mySpecialShape;
                         if (curDrawMode == DRAWING_MODE.FILL_RECTANGLE)
                         {
-                            SolidBrush pinkBrush = new SolidBrush(listColor.CurrentBrush.BrushColor);
-                            gMain.FillRectangle(pinkBrush, CalculateRect(pointStart, point));
-                            mySpecialShape = new IWBShape(gpOriginal, curDrawMode, pinkBrush);
+                            SolidBrush fillBrush = new SolidBrush(listColor.CurrentBrush.BrushColor);
+                            gMain.FillRectangle(fillBrush, CalculateRect(pointStart, point));
+                            mySpecialShape = new IWBShape(gpOriginal, curDrawMode, fillBrush);
                             myShape = mySpecialShape;
                         }
                         else if (curDrawMode == DRAWING_MODE.FILL_CIRCLE)
                         {
-                            SolidBrush pinkBrush = new SolidBrush(listColor.CurrentBrush.BrushColor);
-                            gMain.FillEllipse(pinkBrush, new Rectangle(pointStart, new Size(point.X - pointStart.X, point.Y - pointStart.Y)));
-                            mySpecialShape = new IWBShape(gpOriginal, curDrawMode, pinkBrush);
+                            SolidBrush fillBrush = new SolidBrush(listColor.CurrentBrush.BrushColor);
+                            gMain.FillEllipse(fillBrush, new Rectangle(pointStart, new Size(point.X - pointStart.X, point.Y - pointStart.Y)));
+                            mySpecialShape = new IWBShape(gpOriginal, curDrawMode, fillBrush);
                             myShape = mySpecialShape;
                         }
                         else if (curDrawMode == DRAWING_MODE.FILL_TRIANGLE)
                         {
-                            SolidBrush pinkBrush = new SolidBrush(listColor.CurrentBrush.BrushColor);
+                            SolidBrush fillBrush = new SolidBrush(listColor.CurrentBrush.BrushColor);
                             Point[] point_array = { new Point(pointStart.X, point.Y), 
                                                         new Point(pointStart.X + (point.X - pointStart.X) /2 ,pointStart.Y),
                                                         new Point(point.X, point.Y)};
 
-                            gMain.FillPolygon(pinkBrush, point_array);
-                            mySpecialShape = new IWBShape(gpOriginal, curDrawMode, pinkBrush);
+                            gMain.FillPolygon(fillBrush, point_array);
+                            mySpecialShape = new IWBShape(gpOriginal, curDrawMode, fillBrush);
                             myShape = mySpecialShape;
                         }
                         else if (curDrawMode == DRAWING_MODE.LINE ||
@@ -2054,8 +2054,7 @@ namespace iwb
                     {
                         Rectangle textBoxRec = ucTextBox.TextRegion;
                         Point newPoint = textBoxRec.Location;
-                        Point keyboardLocation = new Point(newPoint.X, textBoxRec.Location.Y + textBoxRec.Width);
-                        ucKeyboard.Location = keyboardLocation;
+                        ucKeyboard.Location = new Point(newPoint.X, textBoxRec.Location.Y + textBoxRec.Width);
                     }
 
                     if (ucKeyboard.Visible == false)
@@ -3311,9 +3310,9 @@ namespace iwb
         {
             if (ratio != 1.0F)
             {
-                Matrix x = new Matrix();
-                x.Scale(ratio, ratio);
-                gpOriginal.Transform(x);
+                Matrix scaleMatrix = new Matrix();
+                scaleMatrix.Scale(ratio, ratio);
+                gpOriginal.Transform(scaleMatrix);
             }
             return gpOriginal;
         }
@@ -3346,7 +3345,7 @@ namespace iwb
         private void SetMainImage(Point? p1, Point? p2, Bitmap specified_bmp)
         {
             Bitmap curImage = null;
-            curImage = (Bitmap)specified_bmp;
+            curImage = specified_bmp;
             if (ucWBModeMenu.ZoomRatio == 1)
             {
                 if (receive_event_form.Opacity != 1)
@@ -3406,7 +3405,7 @@ namespace iwb
                                     g.DrawLine(pen, (Point)p1, (Point)p2);
                                 }
 
-                                myTransparentBmp = tmpBmp as Bitmap;
+                                myTransparentBmp = tmpBmp;
                                 myTransparentBmp.MakeTransparent(formTransparent.TransparencyKey);
 
                                 pictureBox1.SetImage(tmpBmp);
@@ -3656,14 +3655,13 @@ namespace iwb
 
         private Rectangle CalculateRect(Point point1, Point point2)
         {
-            Rectangle recTmp = new Rectangle(new Point()
+            return new Rectangle(new Point()
             {
                 X = point1.X > point2.X ? point2.X : point1.X,
                 Y = point1.Y > point2.Y ? point2.Y : point1.Y
             },
                 new Size(Math.Abs(point1.X - point2.X),
                      Math.Abs(point1.Y - point2.Y)));
-            return recTmp;
         }
 
         private string GetExportDirName(string dirPath)
@@ -3694,10 +3692,10 @@ namespace iwb
             }
             baseDirName = baseDirName + number;
 
-            DirectoryInfo option = Directory.CreateDirectory(dirPath + "\\" + baseDirName);
+            DirectoryInfo exportDirInfo = Directory.CreateDirectory(dirPath + "\\" + baseDirName);
 
 
-            return option.FullName;
+            return exportDirInfo.FullName;
         }
 
         private string GetSavingFileName(string savingDir)
@@ -3745,8 +3743,8 @@ namespace iwb
             int number = 0;
             for (int i = 0; i < tmpFileInfo.Length; i++)
             {
-                string logDate = tmpFileInfo[i].Name.Substring(strLogDate.Length, 4);
-                int curNum = Int32.Parse(logDate);
+                string logNumber = tmpFileInfo[i].Name.Substring(strLogDate.Length, 4);
+                int curNum = Int32.Parse(logNumber);
                 if (curNum > number)
                 {
                     number = curNum;

@@ -134,8 +134,8 @@ namespace iwb.IWBComponent
                     var textSize = pevent.Graphics.MeasureString(this.Text, this.Font);
                     // Centers the measured text; text 40 pixels wide in a 100-pixel button starts
                     // at X=30.
-                    float xStart = (float)(this.Width - textSize.Width) / 2;
-                    float yStart = (float)(this.Height - textSize.Height) / 2;
+                    float xStart = (this.Width - textSize.Width) / 2;
+                    float yStart = (this.Height - textSize.Height) / 2;
                     using (Brush brushText = new SolidBrush(this.ForeColor))
                         pevent.Graphics.DrawString(this.Text, this.Font, brushText, new PointF(xStart, yStart));
                 }

@@ -301,7 +301,7 @@ namespace iwb.IWBComponent
         {
             int h;//horizontal
             int v;//vertical
-            int x;
+            int downHeight;
             int y;
             if (_orientation == Orientation.Vertical)
             {
@@ -316,12 +316,12 @@ namespace iwb.IWBComponent
                 }
                 rectUp.Height = v;
 
-                x = this.Height - rectUp.Height - rectThumb.Height;
-                if (x < 0)
+                downHeight = this.Height - rectUp.Height - rectThumb.Height;
+                if (downHeight < 0)
                 {
-                    x = 0;
+                    downHeight = 0;
                 }
-                rectDown.Height = x;
+                rectDown.Height = downHeight;
 
                 h = 0;
                 if (_trackWidth > 0)

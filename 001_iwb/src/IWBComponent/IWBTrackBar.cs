@@ -233,8 +233,8 @@ namespace iwb.IWBComponent
             int mouseLoca=_orientation==Orientation.Horizontal? pt.X: pt.Y;
             // Example: Width 135 and range 5 to 18 give 13/130 = 0.1 per pixel, so x = 65 gives
             // 6.5 + 5 = 11.5, which rounds away from zero to 12.
-            double i = (double)(Maximum - Minimum) / (double)((_orientation==Orientation.Horizontal? this.ClientSize.Width :this.ClientSize.Height)- _minCircleValue);
-            _value = (int)Math.Round(mouseLoca * i + Minimum, 0, MidpointRounding.AwayFromZero);
+            double valuePerPixel = (double)(Maximum - Minimum) / (double)((_orientation==Orientation.Horizontal? this.ClientSize.Width :this.ClientSize.Height)- _minCircleValue);
+            _value = (int)Math.Round(mouseLoca * valuePerPixel + Minimum, 0, MidpointRounding.AwayFromZero);
             // Values at or past either end are pinned and reported as ScrollEventType.First or
             // Last; all others stay ThumbPosition.
             if(_value<=Minimum)
