@@ -1851,19 +1851,19 @@ namespace iwb
                 pbScreenshade.Image = tmpBmp;
             }
 
-            using (Graphics gZoom = Graphics.FromImage(pbScreenshade.Image))
+            using (Graphics gShade = Graphics.FromImage(pbScreenshade.Image))
             {
-                gZoom.Clear(formSpotlightMask.TransparencyKey);
+                gShade.Clear(formSpotlightMask.TransparencyKey);
                 SolidBrush sb = new SolidBrush(screenshade_back_color);
-                gZoom.FillRectangle(sb, new Rectangle(pointNew.X, pointNew.Y, screenshade_width, screenshade_height));
+                gShade.FillRectangle(sb, new Rectangle(pointNew.X, pointNew.Y, screenshade_width, screenshade_height));
                 sb.Dispose();
                 Pen p = new Pen(screenshade_bounding_color, 4);
-                gZoom.DrawRectangle(p, pointNew.X, pointNew.Y, screenshade_width, screenshade_height);
+                gShade.DrawRectangle(p, pointNew.X, pointNew.Y, screenshade_width, screenshade_height);
                 p.Dispose();
                 Image resize_image = iwb.Properties.Resources.shade_screenshade_bar;
                 for (int i = pointNew.X; i <= pointNew.X + screenshade_width; i++)
                 {
-                    gZoom.DrawImage(resize_image, new Point(i, pointNew.Y + screenshade_height - resize_image.Height));
+                    gShade.DrawImage(resize_image, new Point(i, pointNew.Y + screenshade_height - resize_image.Height));
                 }
 
                 PictureBox pbUp_close = formSpotlightMask.Controls.Find("pbClose_Screenshade", false)[0] as PictureBox;
@@ -1911,11 +1911,11 @@ namespace iwb
                 pbSpotlight.Image = tmpBmp;
             }
 
-            using (Graphics gZoom = Graphics.FromImage(pbSpotlight.Image))
+            using (Graphics gSpotlight = Graphics.FromImage(pbSpotlight.Image))
             {
-                gZoom.Clear(formSpotlightMask.BackColor);
+                gSpotlight.Clear(formSpotlightMask.BackColor);
                 SolidBrush sb = new SolidBrush(formSpotlightMask.TransparencyKey);
-                gZoom.FillEllipse(sb, new Rectangle(x, y, 2 * spotlight_radius, 2 * spotlight_radius));
+                gSpotlight.FillEllipse(sb, new Rectangle(x, y, 2 * spotlight_radius, 2 * spotlight_radius));
 
                 PictureBox pbResize = formSpotlightMask.Controls.Find("pbResize_Spotlight", false)[0] as PictureBox;
                 int resize_x = x + 2 * spotlight_radius - 15;
