@@ -6,18 +6,18 @@ namespace fake_annotator_for_is01
     {
         static void Main(string[] args)
         {
-            string registryKey1 = @"HKEY_LOCAL_MACHINE\SOFTWARE\DORMETRO\Annotator";
-            object registryContent1 = Microsoft.Win32.Registry.GetValue(registryKey1, "InstallLocation", null);
-            string registryKey2 = @"HKEY_CURRENT_USER\SOFTWARE\DORMETRO\Annotator";
-            object registryContent2 = Microsoft.Win32.Registry.GetValue(registryKey2, "InstallLocation", null); 
+            string machineKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\DORMETRO\Annotator";
+            object machineInstallLocation = Microsoft.Win32.Registry.GetValue(machineKey, "InstallLocation", null);
+            string userKey = @"HKEY_CURRENT_USER\SOFTWARE\DORMETRO\Annotator";
+            object userInstallLocation = Microsoft.Win32.Registry.GetValue(userKey, "InstallLocation", null); 
             string AnnotatorPath = null;
-            if(registryContent1 != null)
+            if(machineInstallLocation != null)
             {
-                AnnotatorPath = registryContent1.ToString() + @"\Annotator.exe";
+                AnnotatorPath = machineInstallLocation.ToString() + @"\Annotator.exe";
             }
-            else if(registryContent2 != null)
+            else if(userInstallLocation != null)
             {
-                AnnotatorPath = registryContent2.ToString() + @"\Annotator.exe";
+                AnnotatorPath = userInstallLocation.ToString() + @"\Annotator.exe";
             }
             if (AnnotatorPath != null && System.IO.File.Exists(AnnotatorPath))
             {
